@@ -614,7 +614,7 @@ public class BankScript : MonoBehaviour
         }
         yield return null;
     }
-    private void UbahAngka(TextMeshProUGUI Label, string Angka)
+    public static void UbahAngka(TextMeshProUGUI Label, string Angka)
     {
         string hasil = "";
         for (int numdata = 0; numdata < Angka.Length; numdata++)

@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using I2.Loc;
 using DG.Tweening;
 using UnityEngine.Networking;
-using DanielLochner.Assets.SimpleScrollSnap;
 using TMPro;
 using UnityEngine.SceneManagement;
 
@@ -456,7 +454,7 @@ public partial class MenuPanel : MonoBehaviour
                 else if (Colok3 == "")
                     Colok3 = bLima.Substring(1, 1);
                 if (TutupColok1 == "")
-                    TutupColok1 = "5712";
+                    TutupColok1 = "57";
                 else if (TutupColok2 == "")
                     TutupColok2 = "57";
                 else if (TutupColok3 == "")

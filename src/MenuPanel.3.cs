@@ -286,16 +286,7 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (TipeAutoBet == "S" || TipeAutoBet == "F")
-                        {
-                            if (JmlPutaran != "00")
-                            {
-                                JmlPutaran = Convert.ToString(int.Parse(JmlPutaran) - 1);
-                                TextAutoBetOn.text = JmlPutaran;
-                            }
-                        }
-                        TombolColok.interactable = false;
-                        InvokeRepeating("Kartu123", 0, KecepatanBukaanKartu);
+                        BukaKartu123();
                     }
 
                     return;

@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using static UnityEngine.ParticleSystem;
 
 public partial class MenuPanel : MonoBehaviour
 {

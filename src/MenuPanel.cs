@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Playables;
 using System;
 
 public partial class MenuPanel : MonoBehaviour
@@ -606,5 +605,368 @@ public partial class MenuPanel : MonoBehaviour
             KartuSmart = ptgKartu[4];
             lanjutBacaKartuLagi2();
         }
+    }
+
+    public string bSatu = "", bDua = "", bTiga = "", bEmpat = "", bLima = "", bEnam = "", bTujuh = "";
+    public string eData = "";
+    private string eBet = "";
+    private string bMouse = "0";
+    private string bKlik = "0";
+    public string bPlay = "0";
+    public string lbKali = "1";
+    private string lbKodeJP = "B";
+    private string eStatus = "B";
+    private string eStatusJP = "JP B";
+    private string bType = "0";
+    private string lbType = "0";
+    private string bTimer = "0";
+    private string lbTimer = "0";
+    private string lbTimerJP = "0";
+    private string lbJPnya = "0";
+    private string eScan = "0";
+    private string lbCreditAwal = "0";
+    private string lbDepositAwal = "0";
+    private string lbKecil = "";
+    private string lbABonus = "0";
+    private string lbGantiColok = "TDK";
+    private string keterangan = "";
+    private string StepKartu = "";
+    private string KartuSmart = "";
+    private string Colok1 = "", Colok2 = "", Colok3 = "";
+    private string TutupColok1 = "", TutupColok2 = "", TutupColok3 = "";
+    public string TipeAutoBet = "N";
+    private string TipeAutoBetPlay = "0";
+    public string JmlPutaran = "0";
+    private string PilihanGame = "";
+    private bool Pilihan = true;
+    private bool FormMain;
+    private string MusicAcak = "";
+    /// <summary>
+    /// Win sounds to pick from: "1" and "2" for four of a kind and straight flush, "1" to "4" for
+    /// the colok full house and the running text.
+    /// </summary>
+    private string[] MusicWin4KStrf = { "1", "2" };
+    private string[] MusicWinColokStrfTb = { "1", "2", "3", "4" };
+    private System.Random random = new System.Random();
+    [SerializeField]
+    private float KecepatanBukaanKartu = 0.3f, KecepatanBukaanKartuFlash = 0.2f;
+    [SerializeField]
+    private Color warnaGelap = Color.gray;
+    private int tempPengumuman;
+    /// <summary>
+    /// Seconds between session checks (and deposit checks while CekKirimanDeposit is set).
+    /// </summary>
+    [SerializeField]
+    private float interpolationPeriod = 3f;
+    private float time;
+    /// <summary>
+    /// Two hours without a round close the game (masukExt).
+    /// </summary>
+    [SerializeField]
+    private float waitTime = 7200f;
+    [SerializeField]
+    private float scrollSpeed = 10f;
+    [SerializeField]
+    float ratioWidth = 18, ratioHeight = 9;
+    private bool CekKirimanDeposit = true;
+    /// <summary>
+    /// Multipliers of the round's bets for ROYAL FLUSH, 5 OF A KIND, STR FLUSH, 4 OF A KIND,
+    /// FULLHOUSE, FLUSH, STRAIGHT, 3 OF A KIND, 2 PAIR and ACE PAIR.
+    /// </summary>
+    private int[] KaliHadiah = { 500, 250, 120, 50, 7, 5, 3, 2, 1, 1 };
+
+    private void UbahAngka(TextMeshProUGUI Label, string Angka)
+    {
+        BankScript.UbahAngka(Label, Angka);
+    }
+
+    private void NilaiBet()
+    {
+        bet01 = int.Parse(BetSatu.text.Replace(" ", ""));
+        bet02 = int.Parse(BetDua.text.Replace(" ", ""));
+        bet03 = int.Parse(BetTiga.text.Replace(" ", ""));
+        bet04 = int.Parse(BetEmpat.text.Replace(" ", ""));
+    }
+
+    /// <summary>
+    /// Takes one stake off the credit.
+    /// </summary>
+    private void Kurang()
+    {
+        kredit = int.Parse(AngkaCredit.text);
+        AngkaCredit.text = Convert.ToString(kredit - int.Parse(bPlay));
+    }
+
+    /// <summary>
+    /// Locks bet and release for the reveal that follows; the reveal unlocks them at its end.
+    /// </summary>
+    private void Tambah1()
+    {
+        TombolBet.interactable = false;
+        TombolLepas.interactable = false;
+    }
+
+    /// <summary>
+    /// The win table shows what each hand pays for the bets placed so far.
+    /// </summary>
+    private void Bonus()
+    {
+        NilaiBet();
+        int total = bet01 + bet02 + bet03 + bet04;
+        TextMeshProUGUI[] nilai = { NilaiRoyalFlush, NilaiAKingOf5, NilaiStraightFlush, NilaiAKingOf4, NilaiFullHouse, NilaiFlush, NilaiStraight, NilaiAKingOf3, NilaiPair2, NilaiAcePair };
+        for (int i = 0; i < nilai.Length; i++)
+        {
+            nilai[i].text = Convert.ToString(total * KaliHadiah[i]);
+        }
+    }
+
+    private void OnOffCoinInOut()
+    {
+        TombolCoinIn.interactable = Deposit.text != "0";
+        TombolCoinOut.interactable = AngkaCredit.text != "0";
+    }
+
+    /// <summary>
+    /// Takes a "KARTU" deal, which carries no jackpot code.
+    /// </summary>
+    private void AcakKartu()
+    {
+        lbKodeJP = "B";
+        lanjutBacaDariServer();
+    }
+
+    private string KodeJP(string[] ds)
+    {
+        if (ds[0] == "KIRIMAN" && (ds[2] == "J4K" || ds[2] == "JSTRF" || ds[2] == "J5K" || ds[2] == "JRF" || ds[2] == "RF+4K" || ds[2] == "5K1J" || ds[2] == "5K+4K" || ds[2] == "STRF+4K" || ds[2] == "4K+4K"))
+        {
+            return ds[2];
+        }
+        return "B";
+    }
+
+    private UnityWebRequest KirimStep(string alamat)
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(Meja.text))));
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        form.AddField("colok", AESEncrypt.Encrypt(AngkaFull.text));
+        form.AddField("data", AESEncrypt.Encrypt(eData));
+        return UnityWebRequest.Post(alamat, form);
+    }
+
+    /// <summary>
+    /// Refuses the deal and takes the new one as KirimData takes its reply.
+    /// </summary>
+    IEnumerator step()
+    {
+        UnityWebRequest www = KirimStep(DataStatic.Step);
+        yield return www.SendWebRequest();
+        string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
+        if (ds[0] == "KARTU")
+        {
+            eScan = "0";
+            eData = ds[1];
+            AcakKartu();
+        }
+        else if (ds[0] == "KIRIMAN")
+        {
+            eData = ds[1];
+            lbKodeJP = KodeJP(ds);
+            lanjutBacaDariServer();
+        }
+    }
+
+    /// <summary>
+    /// The colok changed before the first stake: new cards are dealt for the bets already placed,
+    /// and the round goes on with the first reveal.
+    /// </summary>
+    IEnumerator step2()
+    {
+        UnityWebRequest www = KirimStep(DataStatic.Step2);
+        yield return www.SendWebRequest();
+        string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
+        CancelInvoke("TimerRefresh");
+        eData = ds[1];
+        lbKodeJP = KodeJP(ds);
+        bSatu = eData.Substring(0, 2);
+        bDua = eData.Substring(2, 2);
+        bTiga = eData.Substring(4, 2);
+        bEmpat = eData.Substring(6, 2);
+        bLima = eData.Substring(8, 2);
+        bEnam = eData.Substring(10, 2);
+        bTujuh = eData.Substring(12, 2);
+        ptgKartu = eData.Split(' ');
+        StepKartu = ptgKartu[ptgKartu.Length - 2];
+        KartuSmart = ptgKartu[ptgKartu.Length - 1];
+        lbGantiColok = "TDK";
+        BukaKartu123();
+    }
+
+    /// <summary>
+    /// Counts the auto-bet rounds down and starts the reveal of cards 1 and 3.
+    /// </summary>
+    private void BukaKartu123()
+    {
+        if (TipeAutoBet == "S" || TipeAutoBet == "F")
+        {
+            if (JmlPutaran != "00")
+            {
+                JmlPutaran = Convert.ToString(int.Parse(JmlPutaran) - 1);
+                TextAutoBetOn.text = JmlPutaran;
+            }
+        }
+        TombolColok.interactable = false;
+        InvokeRepeating("Kartu123", 0, KecepatanBukaanKartu);
+    }
+
+    /// <summary>
+    /// Next step of auto bet after a round or a win: a waiting win is collected, otherwise the
+    /// next round starts, until JmlPutaran has run down to "0".
+    /// </summary>
+    void TimerAutoBet()
+    {
+        if (bKlik == "1" && bMouse == "9")
+        {
+            bet();
+        }
+        else if (JmlPutaran == "0")
+        {
+            NonAutoBet();
+        }
+        else
+        {
+            play();
+        }
+    }
+
+    void TimerAutoBetBeli()
+    {
+        play();
+    }
+
+    void TimerAutoBetJual()
+    {
+        deal();
+    }
+
+    public void StopAutoBet()
+    {
+        if (TipeAutoBet != "N")
+        {
+            NonAutoBet();
+        }
+    }
+
+    public void NonAutoBet()
+    {
+        CancelInvoke("TimerAutoBet");
+        CancelInvoke("TimerAutoBetBeli");
+        CancelInvoke("TimerAutoBetJual");
+        TipeAutoBet = "N";
+        JmlPutaran = "0";
+        TombolAutoBetOn.gameObject.SetActive(true);
+        TombolAutoBetOff.gameObject.SetActive(false);
+        TextAutoBetOn.text = "";
+        ImageAutoBetOn.SetActive(false);
+        TombolBet.interactable = true;
+    }
+
+    IEnumerator ShowPesanPertama()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertama, form);
+        yield return www.SendWebRequest();
+        PesanPertamaText.text = AESEncrypt.Decrypt(www.downloadHandler.text);
+    }
+
+    public void StartCekPesan()
+    {
+        InvokeRepeating("CekPesan", 1f, refreshRate);
+    }
+
+    void CekPesan()
+    {
+        StartCoroutine(CekPesanCoroutine());
+    }
+
+    /// <summary>
+    /// A "1" reply means the operator has written: polling stops and the chat opens.
+    /// </summary>
+    IEnumerator CekPesanCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesan, form);
+        yield return www.SendWebRequest();
+        if (www.downloadHandler.text == "1")
+        {
+            CancelInvoke("CekPesan");
+            Chatting.text = "";
+            ChatCanvas.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// A plain "0" reply means the session of this Port ended, so the app quits.
+    /// </summary>
+    IEnumerator CekPortCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("port", AESEncrypt.Encrypt(Port));
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPort, form);
+        yield return www.SendWebRequest();
+        if (www.downloadHandler.text == "0")
+        {
+            Application.Quit();
+        }
+    }
+
+    /// <summary>
+    /// The reply is the amount credited to the deposit since the last check, "0" when none.
+    /// </summary>
+    IEnumerator CekDepositCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekDeposit, form);
+        yield return www.SendWebRequest();
+        CekKirimanDeposit = true;
+        if (www.downloadHandler.text != "0")
+        {
+            KirimanDeposit = int.Parse(www.downloadHandler.text);
+            deposit = int.Parse(Deposit.text.Replace(" ", "")) + KirimanDeposit;
+            UbahAngka(Deposit, Convert.ToString(deposit));
+            TombolCoinIn.interactable = true;
+            PesanBonusCoin.instance.PopupText("DEPOSIT " + KirimanDeposit + " TELAH MASUK");
+        }
+    }
+
+    IEnumerator LogoutCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        form.AddField("port", AESEncrypt.Encrypt(Port));
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Logout, form);
+        yield return www.SendWebRequest();
+        yield return new WaitForSeconds(3f);
+        Application.Quit();
+    }
+
+    /// <summary>
+    /// Pays the credit out to the deposit, frees the table and ends the session.
+    /// </summary>
+    IEnumerator KeluarCoroutine(int kreditKeluar)
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        form.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(Meja.text))));
+        form.AddField("credit", AESEncrypt.Encrypt(Convert.ToString(kreditKeluar)));
+        form.AddField("deposit", AESEncrypt.Encrypt(Deposit.text.Replace(" ", "")));
+        form.AddField("port", AESEncrypt.Encrypt(Port));
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Keluar, form);
+        yield return www.SendWebRequest();
+        yield return new WaitForSeconds(3f);
+        Application.Quit();
     }
 }
