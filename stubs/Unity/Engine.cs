@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b) => (a is null || a.destroyed) ? (b is null || b.destroyed) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object other) => other is Object o && this == o;
+        public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
 
         public static void DontDestroyOnLoad(Object target)
@@ -32,7 +32,11 @@ namespace UnityEngine
         public static void Destroy(Object target)
         {
             if (target is GameObject go) PlayerLoop.DestroyObject(go);
-            else if (target is Component c) c.gameObject.components.Remove(c);
+            else if (target is Component c)
+            {
+                c.detached = true;
+                c.gameObject.components.Remove(c);
+            }
         }
     }
 
@@ -57,6 +61,7 @@ namespace UnityEngine
         public Transform transform => GetComponent<Transform>();
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -84,7 +89,8 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        internal override bool destroyed => gameObject.removed || !gameObject.components.Contains(this);
+        internal bool detached;
+        internal override bool destroyed => gameObject.removed || detached;
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
