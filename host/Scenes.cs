@@ -19,6 +19,16 @@ public static class Scenes
         ["BackgroundLogoJPSprites"] = 4, ["TogglePutaran"] = 4,
     };
     public const int Rows = 10;
+    /// <summary>The gameplay screen's labels as the scene file sets them: counters at 0 and the win table's captions.</summary>
+    private static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
+    {
+        ["AngkaCredit"] = "0", ["BetSatu"] = "0", ["BetDua"] = "0", ["BetTiga"] = "0", ["BetEmpat"] = "0", ["NilaiBonus"] = "0",
+        ["NilaiBonusFullHouse"] = "0", ["NilaiRoyalFlush"] = "0", ["NilaiAKingOf5"] = "0", ["NilaiStraightFlush"] = "0",
+        ["NilaiAKingOf4"] = "0", ["NilaiFullHouse"] = "0", ["NilaiFlush"] = "0", ["NilaiStraight"] = "0", ["NilaiAKingOf3"] = "0",
+        ["NilaiPair2"] = "0", ["NilaiAcePair"] = "0", ["RoyalFlush"] = "ROYAL FLUSH", ["AKingOf5"] = "5 OF A KIND",
+        ["StraightFlush"] = "STR FLUSH", ["AKingOf4"] = "4 OF A KIND", ["FullHouse"] = "FULLHOUSE", ["Flush"] = "F L U S H",
+        ["Straight"] = "STRAIGHT", ["AKingOf3"] = "3 OF A KIND", ["Pair2"] = "2 P 10", ["AcePair"] = "P AS",
+    };
     public static readonly string[] Banks = { "BCA", "MANDIRI", "BRI", "MAYBANK", "PERMATA", "NIAGA", "BNI", "DANAMON", "LAINNYA" };
 
     /// <summary>The objects made for GameObject fields: canvases, popups and spinners.</summary>
@@ -81,6 +91,7 @@ public static class Scenes
         var bonus = Script<PesanBonusCoin>();
         var musik = Script<MusicManager>();
 
+        foreach (var label in Labels) Get<TextMeshProUGUI>(menu, label.Key).text = label.Value;
         Listen(Get<InputField>(bank, "NilaiRupiahKonfirmasiDeposit"), bank.NilaiCoin);
         Listen(Get<InputField>(bank, "PenarikanSaldoDeposit"), bank.NilaiCoinWithdraw);
         Listen(Get<InputField>(bank, "TransferSaldoDeposit"), bank.NilaiCoinTransfer);
@@ -172,6 +183,12 @@ public static class Scenes
         }
         var go = new GameObject(name);
         if (type == typeof(Button)) go.AddComponent<Image>();
+        if (type == typeof(InputField) && name.Contains("assword"))
+        {
+            var password = go.AddComponent<InputField>();
+            password.contentType = InputField.ContentType.Password;
+            return password;
+        }
         if (typeof(Transform).IsAssignableFrom(type)) return go.transform;
         return typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
     }
