@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// The start: registers the two screens, loads the login screen and runs the user's commands, one
 /// a line, until quit, the end of input, or the game quits.
 /// </summary>
-public static class Program
+public static class Host
 {
     public static void Main()
     {
