@@ -200,7 +200,7 @@ public class GameServer
                 string hand = endpoint == "refresh.php" ? HandCode(table.Data) : F("status");
                 string won = endpoint == "refresh.php" ? F("win") : F("coinmenang");
                 table.History.Add(new[] { hand + " " + won + "c", "KARTU : " + table.Data.Substring(0, 14) + "\nHASIL : " + hand + "\nCOIN : " + won + " (BET " + F("bet") + ")" });
-                if (endpoint == "refreshwin.php") Wins.Add(F("keterangan"));
+                if (endpoint == "refreshwin.php") Wins.Add(F("keterangan").Replace("#", DateTime.Now.ToString("HH:mm")));
                 return Deal(table);
             case "step.php":
             case "step2.php":
