@@ -80,6 +80,16 @@ public abstract class GameTest : IDisposable
         Run("wait 1", "clear LoginScript.username", "type LoginScript.username " + name, "type LoginScript.password rahasia", "click LoginScript.Login", "wait 2");
     }
 
+    /// <summary>Picks a room, takes one of its tables and coins in for the given number of ticks.</summary>
+    protected void TakeTable(string room = "10c", int row = 0, int coins = 1)
+    {
+        Run("close MenuPanel.PesanPertamaCanvas", "open AllTable.tablePilihan", "click AllTable.PilihRoom " + room, "wait 0.1",
+            $"click TableDetail[{row}].SelectMeja", "wait 0.1");
+        if (coins > 0) Run("click MenuPanel.CoinInPressed", "wait " + (coins - 0.5) / 10, "click MenuPanel.CoinInUnPressed");
+    }
+
+    protected static MenuPanel Menu => MenuPanel.instance;
+
     public void Dispose()
     {
         Server.Stop();

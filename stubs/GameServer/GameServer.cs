@@ -48,14 +48,15 @@ public class GameServer
     public readonly List<string> Wins = new List<string>();
     public readonly Dictionary<string, Queue<string>> Operator = new Dictionary<string, Queue<string>>();
     public readonly List<string> ChatLog = new List<string>();
-    private readonly List<string> deals;
+    /// <summary>The deals served in turn, one a line as in deals.txt.</summary>
+    public readonly List<string> Deals;
     private int nextDeal;
     private readonly object gate = new object();
     private HttpListener listener;
 
     public GameServer(string dealsFile)
     {
-        deals = File.ReadAllLines(dealsFile).Where(l => l.Trim().Length > 0).ToList();
+        Deals = File.ReadAllLines(dealsFile).Where(l => l.Trim().Length > 0).ToList();
         foreach (string room in Rooms)
         {
             for (int i = 1; i <= TablesPerRoom; i++) Tables.Add(new Table { Room = room, Meja = i.ToString() });
@@ -284,7 +285,7 @@ public class GameServer
 
     private string NextDealLine()
     {
-        string line = deals[nextDeal % deals.Count];
+        string line = Deals[nextDeal % Deals.Count];
         nextDeal++;
         return line;
     }
