@@ -93,6 +93,7 @@ public class GameServer
             }
             byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "");
             context.Response.StatusCode = reply == null ? 400 : 200;
+            context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }

@@ -82,7 +82,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Behaviours().ToList())
             {
-                if (Live(b)) b.Send("Update");
+                if (!b.gameObject.removed && b.gameObject.activeSelf) b.Send("Update");
             }
             foreach (Invocation i in invokes.Where(i => i.due <= time + 1e-9).ToList())
             {
@@ -114,8 +114,6 @@ namespace UnityEngine
         internal static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
 
-        private static bool Live(Component c) => objects.Contains(c.gameObject) && c.gameObject.activeSelf;
-
         internal static void LoadPendingScene()
         {
             string name = pendingScene;
@@ -138,7 +136,18 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat) =>
             invokes.Add(new Invocation { owner = owner, method = method, due = time + delay, repeat = repeat });
 
+        private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
+        {
+            if (!methods.TryGetValue((type, name, parameters), out MethodInfo found))
+            {
+                methods[(type, name, parameters)] = found = Lookup(type, name, parameters);
+            }
+            return found;
+        }
+
+        private static MethodInfo Lookup(Type type, string name, int parameters)
         {
             for (; type != null; type = type.BaseType)
             {
