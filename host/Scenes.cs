@@ -29,6 +29,12 @@ public static class Scenes
         ["StraightFlush"] = "STR FLUSH", ["AKingOf4"] = "4 OF A KIND", ["FullHouse"] = "FULLHOUSE", ["Flush"] = "F L U S H",
         ["Straight"] = "STRAIGHT", ["AKingOf3"] = "3 OF A KIND", ["Pair2"] = "2 P 10", ["AcePair"] = "P AS",
     };
+    /// <summary>Labels hidden until a table is shown.</summary>
+    private static readonly string[] TableLabels =
+    {
+        "HurufMeja", "Meja", "Garis", "Room", "AngkaFull", "Credit", "Bet", "BetRoom", "eN", "Je", "eX", "Dua",
+        "NilaiBonusRoyalFlush", "NilaiBonus5ofAKing", "NilaiBonusStraightFlush", "NilaiBonus4ofAKing",
+    };
     public static readonly string[] Banks = { "BCA", "MANDIRI", "BRI", "MAYBANK", "PERMATA", "NIAGA", "BNI", "DANAMON", "LAINNYA" };
 
     /// <summary>The objects made for GameObject fields: canvases, popups and spinners.</summary>
@@ -92,6 +98,7 @@ public static class Scenes
         var musik = Script<MusicManager>();
 
         foreach (var label in Labels) Get<TextMeshProUGUI>(menu, label.Key).text = label.Value;
+        foreach (string label in Labels.Keys.Concat(TableLabels)) Get<TextMeshProUGUI>(menu, label).gameObject.SetActive(false);
         Listen(Get<InputField>(bank, "NilaiRupiahKonfirmasiDeposit"), bank.NilaiCoin);
         Listen(Get<InputField>(bank, "PenarikanSaldoDeposit"), bank.NilaiCoinWithdraw);
         Listen(Get<InputField>(bank, "TransferSaldoDeposit"), bank.NilaiCoinTransfer);
