@@ -841,7 +841,14 @@ public partial class MenuPanel : MonoBehaviour
 
     void TimerAutoBetBeli()
     {
-        play();
+        if (AngkaCredit.text != "0")
+        {
+            play();
+        }
+        else
+        {
+            deal();
+        }
     }
 
     void TimerAutoBetJual()

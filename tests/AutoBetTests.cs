@@ -51,4 +51,16 @@ public class AutoBetTests : GameTest
         Assert.Equal("20", Text("MenuPanel.AngkaCredit"));
         Assert.Equal("28", Text("MenuPanel.TextAutoBetOn"));
     }
+
+    [Fact]
+    public void FullAutoBetReleasesOnceTheCreditIsSpent()
+    {
+        Server.Deals.Add("h2s4c9dKs6h8c3 X 25 1 4");
+        SignIn(deposit: 105);
+        TakeTable(coins: 2);
+        StartAutoBet("F");
+        Run("wait 25");
+        Assert.Equal("0", Text("MenuPanel.AngkaCredit"));
+        Assert.DoesNotContain(new[] { "BetSatu", "BetDua", "BetTiga", "BetEmpat" }, bet => Text("MenuPanel." + bet).Contains('-'));
+    }
 }
