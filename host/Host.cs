@@ -24,6 +24,7 @@ public static class Host
             string output = Run(line);
             if (output.Length > 0) Console.WriteLine(output);
         }
+        if (PlayerLoop.HasQuit) Console.WriteLine("quit");
     }
 
     public static void Start()

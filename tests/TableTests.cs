@@ -43,13 +43,16 @@ public class TableTests : GameTest
     }
 
     [Fact]
-    public void ATablesHistoryListsItsRoundsAndShowsTheOneClicked()
+    public void APlayerHoldsOneTableWhoseHistoryListsItsRoundsNewestFirst()
     {
+        Server.Deals.Add("h2s4c9dKs6h8c3 X 25 1 4");
         SignIn();
+        Run("open AllTable.tablePilihan", "click AllTable.PilihRoom 10c", "wait 0.1", "click TableDetail[1].SelectMeja", "wait 0.1");
         TakeTable();
         Run("click MenuPanel.bet", "wait 2", "click MenuPanel.deal", "wait 5", "click MenuPanel.bet", "wait 2", "click MenuPanel.deal", "wait 5");
         Run("open AllTable.tablePilihan", "click AllTable.PilihRoom 10c", "wait 0.1");
         Assert.Equal("2 PERMAINAN, TERAKHIR X 0c", Label("TableDetail[0].history"));
+        Assert.Equal("", Label("TableDetail[1].username"));
         Run("click TableDetail[1].SelectHistory", "wait 0.1");
         Assert.False(Open("HistoryDetail.window"));
         Run("click TableDetail[0].SelectHistory", "wait 0.1");
@@ -57,7 +60,7 @@ public class TableTests : GameTest
         Assert.True(PlayerLoop.Objects.First(o => o.name == "TableHistory[1]").activeSelf);
         Assert.False(PlayerLoop.Objects.First(o => o.name == "TableHistory[2]").activeSelf);
         Run("click TableHistory[1].ButtonClickedFunction");
-        Assert.Equal("KARTU : hAs4c9dKs6h8c2\nHASIL : X\nCOIN : 0 (BET 10)", Text("HistoryDetail.detail"));
+        Assert.Equal("KARTU : h2s4c9dKs6h8c3\nHASIL : X\nCOIN : 0 (BET 10)", Text("HistoryDetail.detail"));
         Assert.Equal(Color.yellow, PlayerLoop.Objects.First(o => o.name == "TableHistory[1].text").GetComponent<TextMeshProUGUI>().color);
         Assert.Equal(Color.white, PlayerLoop.Objects.First(o => o.name == "TableHistory[0].text").GetComponent<TextMeshProUGUI>().color);
     }

@@ -273,6 +273,17 @@ public class GameServer
     {
         foreach (string ip in PortOf.Where(p => p.Value == port).Select(p => p.Key).ToList()) PortOf.Remove(ip);
         user.Round = null;
+        FreeTable(Users.First(u => u.Value == user).Key);
+    }
+
+    /// <summary>Frees the table the player held, if any.</summary>
+    private void FreeTable(string name)
+    {
+        foreach (Table held in Tables.Where(t => t.User == name))
+        {
+            held.User = "";
+            held.Credit = "0";
+        }
     }
 
     private string NextAnnouncement(int noPeng, int noWin)
@@ -312,6 +323,7 @@ public class GameServer
         string occupant = table.User == name ? "" : table.User;
         if (occupant == "")
         {
+            FreeTable(name);
             table.User = name;
             table.Data = NextDealLine().Split('>')[0];
         }
@@ -335,7 +347,7 @@ public class GameServer
     }
 
     private string HistoryList(Table table) =>
-        JsonSerializer.Serialize(new { histori = table.History.Select(h => new { text = E(h[0]), detail = E(h[1]) }) });
+        JsonSerializer.Serialize(new { histori = Enumerable.Reverse(table.History).Select(h => new { text = E(h[0]), detail = E(h[1]) }) });
 
     private void SaveCoins(User user, string deposit, string credit)
     {
