@@ -273,8 +273,10 @@ public class GameServer
     {
         foreach (string ip in PortOf.Where(p => p.Value == port).Select(p => p.Key).ToList()) PortOf.Remove(ip);
         user.Round = null;
-        FreeTable(Users.First(u => u.Value == user).Key);
+        FreeTable(NameOf(user));
     }
+
+    private string NameOf(User user) => Users.First(u => u.Value == user).Key;
 
     /// <summary>Frees the table the player held, if any.</summary>
     private void FreeTable(string name)
@@ -319,7 +321,7 @@ public class GameServer
     private string TakeTable(User user, string meja)
     {
         Table table = FindTable(user.Room, meja);
-        string name = Users.First(u => u.Value == user).Key;
+        string name = NameOf(user);
         string occupant = table.User == name ? "" : table.User;
         if (occupant == "")
         {
@@ -352,7 +354,8 @@ public class GameServer
     private void SaveCoins(User user, string deposit, string credit)
     {
         user.Deposit = long.Parse(deposit);
-        Table table = Tables.FirstOrDefault(t => t.User == Users.First(u => u.Value == user).Key);
+        string name = NameOf(user);
+        Table table = Tables.FirstOrDefault(t => t.User == name);
         if (table != null) table.Credit = credit;
         if (user.Round != null) user.Round[2] = credit;
     }
