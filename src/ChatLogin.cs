@@ -35,12 +35,15 @@ public class ChatLogin : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("status", AESEncrypt.Encrypt("LOGIN"));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertamaChat, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertamaChat, form);
 
         yield return www.SendWebRequest();
 
-        Chatting.text += "Operator : " + (AESEncrypt.Decrypt(www.downloadHandler.text)) + "\n";
-        ChatScrollBar.instance.ScrollBarPosisition();
+        if (www.result == UnityWebRequest.Result.Success)
+        {
+            Chatting.text += "Operator : " + (AESEncrypt.Decrypt(www.downloadHandler.text)) + "\n";
+            ChatScrollBar.instance.ScrollBarPosisition();
+        }
 
         yield return null;
         loading.SetActive(false);
@@ -51,7 +54,7 @@ public class ChatLogin : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Pengirim));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.TerimaPesanChat, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.TerimaPesanChat, form);
 
         yield return www.SendWebRequest();
 
@@ -82,13 +85,13 @@ public class ChatLogin : MonoBehaviour
         form.AddField("ke", AESEncrypt.Encrypt(Penerima));
         form.AddField("pesan", AESEncrypt.Encrypt(Pesan.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimPesanChat, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimPesanChat, form);
 
         yield return www.SendWebRequest();
 
         if (www.downloadHandler.text != "null")
         {
-            string[] hasil = (AESEncrypt.Decrypt(www.downloadHandler.text)).Split('>');
+            string[] hasil = (AESEncrypt.Decrypt(www.downloadHandler.text)).Split('>', 2);
             Chatting.text += hasil[0] + " : " + hasil[1] + "\n";
             ChatScrollBar.instance.ScrollBarPosisition();
             Pesan.text = "";

@@ -97,9 +97,9 @@ public class ChatPlayScript : MonoBehaviour
         // On a "null" reply the input is not cleared, so the typed text stays for another try.
         if (www.downloadHandler.text != "null")
         {
-            // The reply is "sender>message". For example, "p1>hi" is shown as "p1 : hi". Any text
-            // after a second '>' is dropped.
-            string[] Chat = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
+            // The reply is "sender>message". For example, "p1>hi" is shown as "p1 : hi"; a '>' in
+            // the message is kept.
+            string[] Chat = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>', 2);
             Chatting.text += Chat[0] + " : " + Chat[1] + "\n";
             ChatScrollBar.instance.ScrollBarPosisition();
             Pesan.text = "";

@@ -17,7 +17,7 @@ public class ChatScrollBar : MonoBehaviour
     public void ScrollBarPosisition()
     {
         // Sets local y to the transcript's height.
-        transform.localPosition = new Vector3(transform.position.x, Chatting.sizeDelta.y, transform.position.z);
+        transform.localPosition = new Vector3(transform.localPosition.x, Chatting.sizeDelta.y, transform.localPosition.z);
     }
 
 }

@@ -74,13 +74,13 @@ public class LoginScript : MonoBehaviour
         loading.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("ip", AESEncrypt.Encrypt(IPManager.GetIpv4()));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekFreePort, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekFreePort, form);
         yield return www.SendWebRequest();
-        string hasil = AESEncrypt.Decrypt(www.downloadHandler.text);
+        string hasil = www.result == UnityWebRequest.Result.Success ? AESEncrypt.Decrypt(www.downloadHandler.text) : "FULLTABLE";
         loading.SetActive(false);
 
-        // "FULLTABLE" is the only reply treated as full; every other decrypted reply, including an
-        // error body, is taken as the Port.
+        // "FULLTABLE", or a request that failed, is treated as full; every other decrypted reply is
+        // taken as the Port.
         if (hasil == "FULLTABLE")
         {
             pesanPeringatanTutup.text = "SILAHKAN LOGIN BEBERAPA SAAT LAGI" + "\n" + "SILAHKAN KUNJUNGI WEBSITE KAMI";
@@ -104,7 +104,7 @@ public class LoginScript : MonoBehaviour
     IEnumerator CekWebsite(string play)
     {
         WWWForm form = new WWWForm();
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekWebsite, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekWebsite, form);
         yield return www.SendWebRequest();
         string hasil = AESEncrypt.Decrypt(www.downloadHandler.text);
 
@@ -132,7 +132,7 @@ public class LoginScript : MonoBehaviour
     {
         loading.SetActive(true);
         WWWForm form = new WWWForm();
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekWebsite, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekWebsite, form);
         yield return www.SendWebRequest();
         string hasil = AESEncrypt.Decrypt(www.downloadHandler.text);
 
@@ -249,9 +249,10 @@ public class LoginScript : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("versi", AESEncrypt.Encrypt(DataStatic.AplicationVersion));
         form.AddField("ip", AESEncrypt.Encrypt(IPManager.GetIpv4()));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekVersion, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekVersion, form);
         yield return www.SendWebRequest();
-        string hasil = AESEncrypt.Decrypt(www.downloadHandler.text);
+        // A request that failed is answered as a full server: the player is asked to come back later.
+        string hasil = www.result == UnityWebRequest.Result.Success ? AESEncrypt.Decrypt(www.downloadHandler.text) : "FULLTABLE";
         loading.SetActive(false);
 
         // Both outdated-version replies fetch the website address before showing their popup.
@@ -446,8 +447,8 @@ public class LoginScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The login reply is read as plain text, not decrypted; any reply other than the three error
-    /// words is a success and becomes the Deposit value.
+    /// The login reply is read as plain text, not decrypted; any reply of a request that succeeded,
+    /// other than the three error words, is a success and becomes the Deposit value.
     /// </summary>
     IEnumerator TryLogin()
     {
@@ -457,7 +458,7 @@ public class LoginScript : MonoBehaviour
         form.AddField("password", AESEncrypt.Encrypt(password.text));
         form.AddField("ip", AESEncrypt.Encrypt(IPManager.GetIpv4()));
         form.AddField("port", AESEncrypt.Encrypt(Port));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Login, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Login, form);
         yield return www.SendWebRequest();
 
         loading.SetActive(false);
@@ -479,6 +480,13 @@ public class LoginScript : MonoBehaviour
         else if (www.downloadHandler.text == "payah")
         {
             pesanPeringatan.text = "USERNAME " + username.text.ToUpper() + " TIDAK BISA DIGUNAKAN" + "\n" + "SILAHKAN KONFIRMASI KE OPERATOR" + "\n";
+
+            peringatanCanvas.gameObject.SetActive(true);
+            MusicManagerLogin.instance.SoundPesanPeringatanLogin();
+        }
+        else if (www.result != UnityWebRequest.Result.Success)
+        {
+            pesanPeringatan.text = "LOGIN GAGAL" + "\n" + "SILAHKAN COBA LOGIN LAGI";
 
             peringatanCanvas.gameObject.SetActive(true);
             MusicManagerLogin.instance.SoundPesanPeringatanLogin();
@@ -528,9 +536,9 @@ public class LoginScript : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(IPManager.GetIpv4()));
         form.AddField("port", AESEncrypt.Encrypt(Port));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.ExitLogin, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.ExitLogin, form);
         yield return www.SendWebRequest();
-        string hasil = AESEncrypt.Decrypt(www.downloadHandler.text);
+        string hasil = www.result == UnityWebRequest.Result.Success ? AESEncrypt.Decrypt(www.downloadHandler.text) : "";
         if (hasil == "CLOSE")
         {
             yield return null;
@@ -557,7 +565,7 @@ public class LoginScript : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("port", AESEncrypt.Encrypt(Port));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPort, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPort, form);
         yield return www.SendWebRequest();
         if (www.downloadHandler.text == "0")
         {
@@ -592,7 +600,7 @@ public class LoginScript : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(IPManager.GetIpv4()));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesanLogin, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesanLogin, form);
         yield return www.SendWebRequest();
         if (www.downloadHandler.text == "1")
         {

@@ -464,7 +464,7 @@ public class RegistrasiLoginScript : MonoBehaviour
         // input for it.
         form.AddField("refrensi", AESEncrypt.Encrypt("Tidak ada"));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Registrasi, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Registrasi, form);
         yield return www.SendWebRequest();
         // The loading indicator is hidden before the response is read, so it clears on every
         // outcome.

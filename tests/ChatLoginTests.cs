@@ -14,9 +14,12 @@ public class ChatLoginTests : GameTest
         Run("click ChatLogin.KirimPesanChat", "wait 0.1");
         Assert.Equal("PESAN BELUM DIISI\nTERIMA KASIH", Text("Peringatan.textTMP"));
 
-        Run("type ChatLogin.Pesan mau daftar", "click ChatLogin.KirimPesanChat", "wait 0.1");
-        Assert.EndsWith(ip + " : mau daftar\n", Text("LoginScript.Chatting"));
-        Assert.Contains(ip + ">mau daftar", Server.ChatLog);
+        Transform scroll = Script<ChatScrollBar>().transform;
+        (scroll.position, scroll.localPosition) = (new Vector3(640, 360, 5), new Vector3(12, 0, 0));
+        Run("type ChatLogin.Pesan mau daftar -> budi", "click ChatLogin.KirimPesanChat", "wait 0.1");
+        Assert.EndsWith(ip + " : mau daftar -> budi\n", Text("LoginScript.Chatting"));
+        Assert.Contains(ip + ">mau daftar -> budi", Server.ChatLog);
+        Assert.Equal((12f, 0f), (scroll.localPosition.x, scroll.localPosition.z));
 
         Server.OperatorReply(ip, "silahkan registrasi");
         Run("wait 3.1");

@@ -91,6 +91,32 @@ public class LoginTests : GameTest
         Assert.Equal("LoginScreen", PlayerLoop.SceneName);
     }
 
+    [Fact]
+    public void AnUnreachableServerAsksToComeBackLaterAndNeverSignsIn()
+    {
+        AddUser("BUDI", 2500);
+        Start();
+        Run("wait 1");
+        Server.Stop();
+        Run("type LoginScript.username budi", "type LoginScript.password rahasia", "click LoginScript.Login", "wait 2");
+        Assert.Equal("LOGIN GAGAL\nSILAHKAN COBA LOGIN LAGI", Text("LoginScript.pesanPeringatan"));
+        Assert.Equal("LoginScreen", PlayerLoop.SceneName);
+        Assert.False(File.Exists(Path.Combine(Data, "idk1.txt")));
+
+        Run("click LoginScript.ExitLogin", "wait 0.1");
+        Assert.False(Open("LoginScript.loading"));
+        Assert.False(PlayerLoop.HasQuit);
+
+        Run("click LoginScript.Play", "wait 0.1");
+        Assert.Equal("SILAHKAN LOGIN BEBERAPA SAAT LAGI\nSILAHKAN KUNJUNGI WEBSITE KAMI", Text("LoginScript.pesanPeringatanTutup"));
+        Assert.False(Open("LoginScript.loading"));
+        PlayerLoop.Reset();
+        Start();
+        Run("wait 1");
+        Assert.True(Open("LoginScript.peringatanTutupCanvas"));
+        Assert.False(Open("LoginScript.loading"));
+    }
+
     [Theory]
     [InlineData("budi", "BUDI")]
     [InlineData(".-a", "A")]

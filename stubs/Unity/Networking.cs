@@ -13,13 +13,18 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
+
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         private readonly string url;
         private readonly WWWForm form;
+        private HttpRequestMessage message;
 
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
+        /// <summary>Success, or how the request failed: no answer (ConnectionError) or an HTTP error status (ProtocolError).</summary>
+        public Result result { get; private set; } = Result.InProgress;
 
         private UnityWebRequest(string url, WWWForm form)
         {
@@ -32,20 +37,25 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var message = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, Target(url));
+            message = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, Target(url));
             if (form != null) message.Content = new FormUrlEncodedContent(form.fields);
             try
             {
                 using HttpResponseMessage response = client.Send(message);
                 downloadHandler.text = response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : "";
+                result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
             }
             catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException)
             {
                 Console.Error.WriteLine($"{url}: {e.Message}");
                 downloadHandler.text = "";
+                result = Result.ConnectionError;
             }
             return new UnityWebRequestAsyncOperation();
         }
+
+        /// <summary>Releases the request and the form it sent.</summary>
+        public void Dispose() => message?.Dispose();
 
         private static Uri Target(string url)
         {
