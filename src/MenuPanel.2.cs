@@ -806,7 +806,7 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField ("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(Meja.text))));
         form.AddField ("user", AESEncrypt.Encrypt(Username.text)); 
         form.AddField ("colok", AESEncrypt.Encrypt(AngkaFull.text)); 
-        UnityWebRequest request = UnityWebRequest.Post(DataStatic.UbahColok, form);
+        using UnityWebRequest request = UnityWebRequest.Post(DataStatic.UbahColok, form);
         // The response is neither read nor checked, so a failed request leaves the local rank
         // changed anyway.
         yield return request.SendWebRequest();

@@ -76,7 +76,7 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("kartu", AESEncrypt.Encrypt(PilihanGame));
         form.AddField("port", AESEncrypt.Encrypt(Port));
         form.AddField("am", AESEncrypt.Encrypt(TipeAutoBet));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KeluarCoin, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KeluarCoin, form);
         yield return www.SendWebRequest();
     }
 
@@ -101,7 +101,7 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("kartu", AESEncrypt.Encrypt(PilihanGame));
         form.AddField("port", AESEncrypt.Encrypt(Port));
         form.AddField("am", AESEncrypt.Encrypt(TipeAutoBet));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukCoin, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukCoin, form);
         yield return www.SendWebRequest();
     }
 
@@ -600,7 +600,7 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("bet", AESEncrypt.Encrypt(lSatu + lDua + lTiga + lEmpat + lLima + lEnam + lTujuh));
         form.AddField("jp", AESEncrypt.Encrypt(Jp));
         form.AddField("pgc", AESEncrypt.Encrypt("100"));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukKartu, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukKartu, form);
         yield return www.SendWebRequest();
     }
 

@@ -262,10 +262,15 @@ public partial class MenuPanel : MonoBehaviour
         formData.AddField("namanya", AESEncrypt.Encrypt(namanya));
         formData.AddField("am", AESEncrypt.Encrypt(TipeAutoBet));
 
-        // The reply is read once the request finishes. A failed request still reaches the decrypt
-        // and split below with whatever text the download handler holds.
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.RefreshWin, formData);
+        // The reply is read once the request finishes. A failed request is sent again after
+        // interpolationPeriod, so the round goes on once the server answers.
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.RefreshWin, formData);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            StartCoroutine(Ulangi(() => KirimDataWin(keterangan, status, data, tutup, awal, menang, akhir, bet, namanya)));
+            yield break;
+        }
         // The decrypted reply is '>'-separated with a leading tag. "KARTU" carries a deal in part
         // 1. "KIRIMAN" carries a deal in part 1 and a code in part 2. Any other tag leaves state
         // unchanged and starts no further step.
@@ -330,8 +335,13 @@ public partial class MenuPanel : MonoBehaviour
         formData.AddField("bet", AESEncrypt.Encrypt(bet.ToString()));
         formData.AddField("am", AESEncrypt.Encrypt(TipeAutoBet));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Refresh, formData);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Refresh, formData);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            StartCoroutine(Ulangi(() => KirimData(menang, bet)));
+            yield break;
+        }
         // The reply format matches KirimDataWin: a '>'-separated tag followed by the deal and an
         // optional code.
         string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
@@ -1110,7 +1120,7 @@ public partial class MenuPanel : MonoBehaviour
 
                 if (TutupColok1 == "")
                 {
-                    TutupColok1 = "5712";
+                    TutupColok1 = "57";
                 }
                 else if (TutupColok2 == "")
                 {

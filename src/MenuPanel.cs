@@ -324,8 +324,14 @@ public partial class MenuPanel : MonoBehaviour
         WWWForm b = new WWWForm();
         b.AddField("NoPeng", tempPengumuman.ToString());
         b.AddField("NoWin", tempWinner.ToString());
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Pengumuman, b);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Pengumuman, b);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            // The text shown scrolls on, and the next one is asked for once it has left the view.
+            okToScroll = true;
+            yield break;
+        }
         // The reply must hold at least three '#'-separated fields: announcement number, winner
         // number, text. Fewer fields throw an index error, and a non-numeric number throws in
         // int.Parse, so the coroutine ends with okToScroll still false.
@@ -458,8 +464,13 @@ public partial class MenuPanel : MonoBehaviour
 
     public IEnumerator CekTanggal()
     {
-        UnityWebRequest www = UnityWebRequest.Get(DataStatic.CekTanggal);
+        using UnityWebRequest www = UnityWebRequest.Get(DataStatic.CekTanggal);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            StartCoroutine(Ulangi(() => CekTanggal()));
+            yield break;
+        }
         string[] pjg = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         // The first date is read as yyyy?MM?dd and the second as yyyyMMdd. Both are turned into
         // dd-MM-yyyy, for example 20240105 becomes "05-01-2024". Shorter strings throw in
@@ -474,8 +485,13 @@ public partial class MenuPanel : MonoBehaviour
     {
         WWWForm b = new WWWForm();
         b.AddField("user", AESEncrypt.Encrypt(Username.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.AwalMain, b);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.AwalMain, b);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            StartCoroutine(Ulangi(() => AwalMain()));
+            yield break;
+        }
         // The literal reply "null" means there is no unfinished round, so a fresh deal starts.
         if (www.downloadHandler.text == "null")
         {
@@ -744,6 +760,15 @@ public partial class MenuPanel : MonoBehaviour
         return "B";
     }
 
+    /// <summary>
+    /// Starts again, after interpolationPeriod, a coroutine whose request failed.
+    /// </summary>
+    IEnumerator Ulangi(Func<IEnumerator> coroutine)
+    {
+        yield return new WaitForSeconds(interpolationPeriod);
+        StartCoroutine(coroutine());
+    }
+
     private UnityWebRequest KirimStep(string alamat)
     {
         WWWForm form = new WWWForm();
@@ -759,8 +784,13 @@ public partial class MenuPanel : MonoBehaviour
     /// </summary>
     IEnumerator step()
     {
-        UnityWebRequest www = KirimStep(DataStatic.Step);
+        using UnityWebRequest www = KirimStep(DataStatic.Step);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            StartCoroutine(Ulangi(() => step()));
+            yield break;
+        }
         string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         if (ds[0] == "KARTU")
         {
@@ -782,8 +812,13 @@ public partial class MenuPanel : MonoBehaviour
     /// </summary>
     IEnumerator step2()
     {
-        UnityWebRequest www = KirimStep(DataStatic.Step2);
+        using UnityWebRequest www = KirimStep(DataStatic.Step2);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            StartCoroutine(Ulangi(() => step2()));
+            yield break;
+        }
         string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         CancelInvoke("TimerRefresh");
         eData = ds[1];
@@ -882,7 +917,7 @@ public partial class MenuPanel : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertama, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertama, form);
         yield return www.SendWebRequest();
         PesanPertamaText.text = AESEncrypt.Decrypt(www.downloadHandler.text);
     }
@@ -904,7 +939,7 @@ public partial class MenuPanel : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesan, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesan, form);
         yield return www.SendWebRequest();
         if (www.downloadHandler.text == "1")
         {
@@ -921,7 +956,7 @@ public partial class MenuPanel : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("port", AESEncrypt.Encrypt(Port));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPort, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPort, form);
         yield return www.SendWebRequest();
         if (www.downloadHandler.text == "0")
         {
@@ -936,7 +971,7 @@ public partial class MenuPanel : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekDeposit, form);
         yield return www.SendWebRequest();
         CekKirimanDeposit = true;
         if (www.downloadHandler.text != "0")
@@ -954,7 +989,7 @@ public partial class MenuPanel : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         form.AddField("port", AESEncrypt.Encrypt(Port));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Logout, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Logout, form);
         yield return www.SendWebRequest();
         yield return new WaitForSeconds(3f);
         Application.Quit();
@@ -971,7 +1006,7 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("credit", AESEncrypt.Encrypt(Convert.ToString(kreditKeluar)));
         form.AddField("deposit", AESEncrypt.Encrypt(Deposit.text.Replace(" ", "")));
         form.AddField("port", AESEncrypt.Encrypt(Port));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Keluar, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Keluar, form);
         yield return www.SendWebRequest();
         yield return new WaitForSeconds(3f);
         Application.Quit();

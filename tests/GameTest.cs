@@ -51,6 +51,9 @@ public abstract class GameTest : IDisposable
 
     protected void Start() => Host.Start();
 
+    /// <summary>Brings a stopped server stand-in back on its port.</summary>
+    protected void RestartServer() => Server.Start(new Uri(Environment.GetEnvironmentVariable("GAME_SERVER")).Port);
+
     /// <summary>Runs the host's commands and returns what the last one printed.</summary>
     protected string Run(params string[] lines)
     {

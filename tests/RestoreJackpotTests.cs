@@ -43,4 +43,17 @@ public class RestoreJackpotTests : GameTest
         Assert.Contains("JP4K", Server.Wins.Single());
         Assert.Equal(Dead, Menu.eData);
     }
+
+    [Fact]
+    public void AJackpotDealPairingCardsFiveAndSevenRecordsFiftySeven()
+    {
+        const string FiveSeven = "hAs4c9dKs6h8c6 0 X 25 1 1";
+        Server.Deals.Clear();
+        Server.Deals.AddRange(new[] { Dead, FiveSeven + ">J4K", Dead });
+        SignIn();
+        TakeTable();
+        Run("click MenuPanel.bet", "wait 2", "click MenuPanel.deal", "wait 5");
+        Assert.Equal(FiveSeven, Menu.eData);
+        Assert.Equal(("6", "57"), (Field<string>(Menu, "Colok1"), Field<string>(Menu, "TutupColok1")));
+    }
 }

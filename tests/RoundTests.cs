@@ -50,6 +50,32 @@ public class RoundTests : GameTest
     }
 
     [Fact]
+    public void AServerAwayForAWhileDelaysTheScreenAndTheRoundButStallsNeither()
+    {
+        Server.Deals.Reverse();
+        AddUser("BUDI", 100000);
+        Start();
+        Run("wait 1", "type LoginScript.username BUDI", "type LoginScript.password rahasia", "click LoginScript.Login", "wait 1");
+        Server.Stop();
+        Run("wait 1");
+        Assert.Equal("GameplayScreen", PlayerLoop.SceneName);
+        RestartServer();
+        Run("wait 8");
+        Assert.True(Open("MenuPanel.PesanPertamaCanvas"));
+        Assert.Equal("SELAMAT DATANG, SELAMAT BERMAIN", Text("MenuPanel.TextBerjalan"));
+
+        TakeTable();
+        Run("click MenuPanel.bet", "wait 2");
+        Server.Stop();
+        Run("click MenuPanel.deal", "wait 5");
+        RestartServer();
+        Run("wait 4");
+        Assert.Equal("90", Text("MenuPanel.AngkaCredit"));
+        Assert.Single(Server.Tables.First(t => t.User == "BUDI").History);
+        Assert.True(Menu.TombolBet.interactable);
+    }
+
+    [Fact]
     public void CoinInAndOutInAFiveTimesRoom()
     {
         SignIn(deposit: 1200);
