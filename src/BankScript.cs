@@ -103,9 +103,15 @@ public class BankScript : MonoBehaviour
     IEnumerator InformasiRekeningProgress()
     {
         loading.SetActive(true);
-        UnityWebRequest www = UnityWebRequest.Get(DataStatic.InformasiRekening);
+        using UnityWebRequest www = UnityWebRequest.Get(DataStatic.InformasiRekening);
 
         yield return www.SendWebRequest();
+
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            loading.SetActive(false);
+            yield break;
+        }
 
         InfoRekening.text = AESEncrypt.Decrypt(www.downloadHandler.text);
 
@@ -124,9 +130,15 @@ public class BankScript : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KonfirmasiDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KonfirmasiDeposit, form);
 
         yield return www.SendWebRequest();
+
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            loading.SetActive(false);
+            yield break;
+        }
 
         string[] data = (AESEncrypt.Decrypt(www.downloadHandler.text)).Split('>');
 
@@ -186,7 +198,7 @@ public class BankScript : MonoBehaviour
         for (int i = 0; i < PenarikanSaldoDeposit.text.Length; i++)
         {
             char prediksi = PenarikanSaldoDeposit.text[i];
-            if (Char.IsLetter(prediksi))
+            if (!Char.IsDigit(prediksi) && prediksi != ' ')
             {
                 Angka = false;
                 break;
@@ -226,7 +238,7 @@ public class BankScript : MonoBehaviour
         for (int i = 0; i < TransferSaldoDeposit.text.Length; i++)
         {
             char prediksi = TransferSaldoDeposit.text[i];
-            if (Char.IsLetter(prediksi))
+            if (!Char.IsDigit(prediksi) && prediksi != ' ')
             {
                 Angka = false;
                 break;
@@ -262,6 +274,7 @@ public class BankScript : MonoBehaviour
 
     public void KirimKonfirmasiDeposit()
     {
+        NilaiCoin();
         if (Angka == true)
         {
             if (BankKonfirmasiDeposit.text.Length == 0)
@@ -301,7 +314,7 @@ public class BankScript : MonoBehaviour
         form.AddField("rupiah", AESEncrypt.Encrypt(NilaiRupiahKonfirmasiDeposit.text));
         form.AddField("deposit", AESEncrypt.Encrypt(NilaiCoinKonfirmasiDeposit.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimKonfirmasiDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimKonfirmasiDeposit, form);
 
         yield return www.SendWebRequest();
 
@@ -314,7 +327,7 @@ public class BankScript : MonoBehaviour
             CanvasKonfirmasiDeposit.SetActive(false);
             PeringatanPlay.instance.PopupText("KONFIRMASI DEPOSIT BERHASIL");
         }
-        else if (www.downloadHandler.text == "Fail")
+        else if (www.downloadHandler.text == "Fail" || www.result != UnityWebRequest.Result.Success)
         {
             PeringatanPlay.instance.PopupText("KONFIRMASI DEPOSIT GAGAL");
         }
@@ -332,9 +345,15 @@ public class BankScript : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KonfirmasiDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KonfirmasiDeposit, form);
 
         yield return www.SendWebRequest();
+
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            loading.SetActive(false);
+            yield break;
+        }
 
         string[] data = (AESEncrypt.Decrypt(www.downloadHandler.text)).Split('>');
 
@@ -352,6 +371,7 @@ public class BankScript : MonoBehaviour
 
     public void KirimPenarikanDeposit()
     {
+        NilaiCoinWithdraw();
         if (Angka == true)
         {
             if (BankPenarikanDeposit.text.Length == 0)
@@ -430,7 +450,7 @@ public class BankScript : MonoBehaviour
         form.AddField("credit", AESEncrypt.Encrypt(Credit.text));
         form.AddField("creditkali", AESEncrypt.Encrypt(creditwon.ToString()));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimPenarikanDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimPenarikanDeposit, form);
 
         yield return www.SendWebRequest();
 
@@ -453,7 +473,7 @@ public class BankScript : MonoBehaviour
             CanvasPenarikanDeposit.SetActive(false);
             PeringatanPlay.instance.PopupText("NEW DEPOSIT BALANCE : <color=green><size=16>" + Deposit.text + "</size></color>");
         }
-        else if (www.downloadHandler.text == "Fail")
+        else if (www.downloadHandler.text == "Fail" || www.result != UnityWebRequest.Result.Success)
         {
             PeringatanPlay.instance.PopupText("WITHDRAW GAGAL!");
         }
@@ -475,9 +495,15 @@ public class BankScript : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PenerimaDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.PenerimaDeposit, form);
 
         yield return www.SendWebRequest();
+
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            loading.SetActive(false);
+            yield break;
+        }
 
         UsernameTransferDeposit.text = Username.text;
 
@@ -510,6 +536,7 @@ public class BankScript : MonoBehaviour
 
     public void KirimTransferDeposit()
     {
+        NilaiCoinTransfer();
         if (Angka == true)
         {
             if (NamaPenerimaTransferDeposit.value == 0)
@@ -580,7 +607,7 @@ public class BankScript : MonoBehaviour
         form.AddField("credit", AESEncrypt.Encrypt(Credit.text));
         form.AddField("creditkali", AESEncrypt.Encrypt(creditwon.ToString()));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimTransferDeposit, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimTransferDeposit, form);
 
         yield return www.SendWebRequest();
 
@@ -604,7 +631,7 @@ public class BankScript : MonoBehaviour
             CanvasTransferDeposit.SetActive(false);
             PeringatanPlay.instance.PopupText("NEW DEPOSIT BALANCE : <color=green><size=16>" + Deposit.text + "</size></color>");
         }
-        else if (www.downloadHandler.text == "Fail")
+        else if (www.downloadHandler.text == "Fail" || www.result != UnityWebRequest.Result.Success)
         {
             PeringatanPlay.instance.PopupText("TRANSFER DEPOSIT GAGAL!");
         }

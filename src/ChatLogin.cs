@@ -58,7 +58,7 @@ public class ChatLogin : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.downloadHandler.text != "null")
+        if (www.result == UnityWebRequest.Result.Success && www.downloadHandler.text != "null")
         {
             Chatting.text += "Operator : " + (AESEncrypt.Decrypt(www.downloadHandler.text)) + "\n";
             ChatScrollBar.instance.ScrollBarPosisition();
@@ -89,7 +89,7 @@ public class ChatLogin : MonoBehaviour
 
         yield return www.SendWebRequest();
 
-        if (www.downloadHandler.text != "null")
+        if (www.result == UnityWebRequest.Result.Success && www.downloadHandler.text != "null")
         {
             string[] hasil = (AESEncrypt.Decrypt(www.downloadHandler.text)).Split('>', 2);
             Chatting.text += hasil[0] + " : " + hasil[1] + "\n";

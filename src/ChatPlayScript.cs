@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using UnityEngine.Networking;
 
 /// <summary>
-/// Chat panel. Every request field is encrypted with AESEncrypt, and every reply other than the
-/// literal "null" is decrypted before it is shown.
+/// Chat panel. Every request field is encrypted with AESEncrypt, and every reply of a request that
+/// succeeded, other than the literal "null", is decrypted before it is shown.
 /// </summary>
 public class ChatPlayScript : MonoBehaviour
 {
@@ -49,11 +49,14 @@ public class ChatPlayScript : MonoBehaviour
         loading.SetActive(true);
         WWWForm form = new WWWForm();
         form.AddField("status", AESEncrypt.Encrypt("PLAY"));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertamaChat, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertamaChat, form);
         yield return www.SendWebRequest();
-        // A blank line separates the welcome text from the messages that follow.
-        Chatting.text += AESEncrypt.Decrypt(www.downloadHandler.text) + "\n" + "\n";
-        ChatScrollBar.instance.ScrollBarPosisition();
+        if (www.result == UnityWebRequest.Result.Success)
+        {
+            // A blank line separates the welcome text from the messages that follow.
+            Chatting.text += AESEncrypt.Decrypt(www.downloadHandler.text) + "\n" + "\n";
+            ChatScrollBar.instance.ScrollBarPosisition();
+        }
         yield return null;
         loading.SetActive(false);
     }
@@ -62,10 +65,11 @@ public class ChatPlayScript : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.TerimaPesanChat, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.TerimaPesanChat, form);
         yield return www.SendWebRequest();
-        // A body of exactly "null" means there is no new operator reply, so nothing is appended.
-        if (www.downloadHandler.text != "null")
+        // A body of exactly "null", or a request that failed, means there is no new operator reply,
+        // so nothing is appended.
+        if (www.result == UnityWebRequest.Result.Success && www.downloadHandler.text != "null")
         {
             Chatting.text += "Operator : " + AESEncrypt.Decrypt(www.downloadHandler.text) + "\n";
             ChatScrollBar.instance.ScrollBarPosisition();
@@ -92,10 +96,11 @@ public class ChatPlayScript : MonoBehaviour
         form.AddField("dari", AESEncrypt.Encrypt(Username.text));
         form.AddField("ke", AESEncrypt.Encrypt(Penerima));
         form.AddField("pesan", AESEncrypt.Encrypt(Pesan.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimPesanChat, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.KirimPesanChat, form);
         yield return www.SendWebRequest();
-        // On a "null" reply the input is not cleared, so the typed text stays for another try.
-        if (www.downloadHandler.text != "null")
+        // On a "null" reply or a failed request the input is not cleared, so the typed text stays
+        // for another try.
+        if (www.result == UnityWebRequest.Result.Success && www.downloadHandler.text != "null")
         {
             // The reply is "sender>message". For example, "p1>hi" is shown as "p1 : hi"; a '>' in
             // the message is kept.

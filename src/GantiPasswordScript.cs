@@ -61,17 +61,17 @@ public class GantiPasswordScript : MonoBehaviour
         form.AddField("passwordlama", AESEncrypt.Encrypt(PasswordLama.text));
         form.AddField("passwordbaru", AESEncrypt.Encrypt(PasswordBaru.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.GantiPassword, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.GantiPassword, form);
         yield return www.SendWebRequest();
-        // Replies are plain text; one not in the three listed words shows no popup but still hides
-        // the loader.
+        // Replies are plain text; a request that failed is shown as a failure, and another reply
+        // not in the three listed words shows no popup but still hides the loader.
         if (www.downloadHandler.text == "Success")
         {
             PeringatanPlay.instance.PopupText("CHANGE PASSWORD SUCCESS");
             PasswordLama.text = "";
             PasswordBaru.text = "";
         }
-        else if (www.downloadHandler.text == "Fail")
+        else if (www.downloadHandler.text == "Fail" || www.result != UnityWebRequest.Result.Success)
         {
             PeringatanPlay.instance.PopupText("CHANGE PASSWORD FAILED");
         }

@@ -23,6 +23,21 @@ public class BankTests : GameTest
     }
 
     [Fact]
+    public void TheBankFormsAndTheChatLetTheLoaderGoWhenTheServerIsAway()
+    {
+        SignIn(deposit: 10000);
+        Server.Stop();
+        foreach (string form in new[] { "InformasiRekening", "KonfirmasiDeposit", "PenarikanDeposit", "PenerimaDeposit" })
+        {
+            Run("click BankScript." + form, "wait 0.1");
+            Assert.False(Open("BankScript.loading"), form);
+        }
+        Run("open MenuPanel.ChatCanvas", "click ChatPlayScript.PesanChat", "wait 0.1");
+        Assert.False(Open("ChatPlayScript.loading"));
+        Assert.Equal("", Text("MenuPanel.Chatting"));
+    }
+
+    [Fact]
     public void AWithdrawalLowersTheDepositOnTheServerAndTheLabel()
     {
         SignIn(deposit: 10000);

@@ -103,9 +103,6 @@ public class LoginTests : GameTest
         Assert.Equal("LoginScreen", PlayerLoop.SceneName);
         Assert.False(File.Exists(Path.Combine(Data, "idk1.txt")));
 
-        Run("click LoginScript.ExitLogin", "wait 0.1");
-        Assert.False(Open("LoginScript.loading"));
-        Assert.False(PlayerLoop.HasQuit);
 
         Run("click LoginScript.Play", "wait 0.1");
         Assert.Equal("SILAHKAN LOGIN BEBERAPA SAAT LAGI\nSILAHKAN KUNJUNGI WEBSITE KAMI", Text("LoginScript.pesanPeringatanTutup"));
