@@ -468,7 +468,7 @@ public partial class MenuPanel : MonoBehaviour
         yield return www.SendWebRequest();
         if (www.result != UnityWebRequest.Result.Success)
         {
-            StartCoroutine(Ulangi(() => CekTanggal()));
+            StartCoroutine(Ulangi(CekTanggal));
             yield break;
         }
         string[] pjg = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
@@ -489,7 +489,7 @@ public partial class MenuPanel : MonoBehaviour
         yield return www.SendWebRequest();
         if (www.result != UnityWebRequest.Result.Success)
         {
-            StartCoroutine(Ulangi(() => AwalMain()));
+            StartCoroutine(Ulangi(AwalMain));
             yield break;
         }
         // The literal reply "null" means there is no unfinished round, so a fresh deal starts.
@@ -788,7 +788,7 @@ public partial class MenuPanel : MonoBehaviour
         yield return www.SendWebRequest();
         if (www.result != UnityWebRequest.Result.Success)
         {
-            StartCoroutine(Ulangi(() => step()));
+            StartCoroutine(Ulangi(step));
             yield break;
         }
         string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
@@ -816,7 +816,7 @@ public partial class MenuPanel : MonoBehaviour
         yield return www.SendWebRequest();
         if (www.result != UnityWebRequest.Result.Success)
         {
-            StartCoroutine(Ulangi(() => step2()));
+            StartCoroutine(Ulangi(step2));
             yield break;
         }
         string[] ds = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
