@@ -14,32 +14,32 @@ public partial class MenuPanel : MonoBehaviour
     {
         // Ranks 7 to 10 only play a pickup sound and schedule their own win sound after 2 seconds.
         // They never start a blinking timer here or touch the bet buttons.
-        int num = int.Parse(bType);
-        if (num == 10)
+        int tipe = int.Parse(bType);
+        if (tipe == 10)
         {
             MusicManager.instance.SoundDapatBarang();
             Invoke("PlaySoundWinRf", 2f);
             return;
         }
-        if (num == 9)
+        if (tipe == 9)
         {
             MusicManager.instance.SoundDapatBarang();
             Invoke("PlaySoundWin5k", 2f);
             return;
         }
-        if (num == 8)
+        if (tipe == 8)
         {
             MusicManager.instance.SoundDapatBarang();
             Invoke("PlaySoundWinStrf", 2f);
             return;
         }
-        if (num == 7)
+        if (tipe == 7)
         {
             MusicManager.instance.SoundDapatBarang();
             Invoke("PlaySoundWin4k", 2f);
             return;
         }
-        if (num == 6)
+        if (tipe == 6)
         {
             // Full house pays out differently depending on whether a third Colok value exists.
             // With both Colok3 and TutupColok3 empty, only Colok1 and Colok2 are compared against
@@ -48,12 +48,12 @@ public partial class MenuPanel : MonoBehaviour
             {
                 // A displayed "10" is compared as "0", so Colok values must use "0" for ten or the
                 // match never succeeds.
-                string text = AngkaFull.text;
-                if (text == "10")
+                string angka = AngkaFull.text;
+                if (angka == "10")
                 {
-                    text = "0";
+                    angka = "0";
                 }
-                if (text == Colok1 || text == Colok2)
+                if (angka == Colok1 || angka == Colok2)
                 {
                     // A matching full house disables TombolGantung and starts the 0.25 s blink.
                     // Under code "B" it only queues the Colok win sound, and it never re-enables
@@ -116,14 +116,14 @@ public partial class MenuPanel : MonoBehaviour
                 Invoke("GetWinOrNot", 2f);
                 return;
             }
-            string text2 = AngkaFull.text;
-            if (text2 == "10")
+            string angkaFull = AngkaFull.text;
+            if (angkaFull == "10")
             {
-                text2 = "0";
+                angkaFull = "0";
             }
             // This is the same rule with Colok3 included, used whenever either Colok3 or
             // TutupColok3 is non-empty.
-            if (text2 == Colok1 || text2 == Colok2 || text2 == Colok3)
+            if (angkaFull == Colok1 || angkaFull == Colok2 || angkaFull == Colok3)
             {
                 TombolGantung.interactable = false;
                 InvokeRepeating("TimerFullHouse", 0f, 0.25f);
@@ -171,7 +171,7 @@ public partial class MenuPanel : MonoBehaviour
         }
         // Ranks 1 to 5 share one shape: start the rank's blink timer, then under code "B" return
         // control to betting, otherwise start the jackpot sound and the logo flow.
-        if (num == 5)
+        if (tipe == 5)
         {
             TombolGantung.interactable = false;
             InvokeRepeating("TimerFlush", 0f, 0.25f);
@@ -197,7 +197,7 @@ public partial class MenuPanel : MonoBehaviour
             DataGlobal.instance.SoundJp();
             Invoke("GetWinOrNot", 2f);
         }
-        else if (num == 4)
+        else if (tipe == 4)
         {
             TombolGantung.interactable = false;
             InvokeRepeating("TimerStraight", 0f, 0.25f);
@@ -223,7 +223,7 @@ public partial class MenuPanel : MonoBehaviour
             DataGlobal.instance.SoundJp();
             Invoke("GetWinOrNot", 2f);
         }
-        else if (num == 3)
+        else if (tipe == 3)
         {
             TombolGantung.interactable = false;
             InvokeRepeating("TimerTigaofAkind", 0f, 0.25f);
@@ -249,7 +249,7 @@ public partial class MenuPanel : MonoBehaviour
             DataGlobal.instance.SoundJp();
             Invoke("GetWinOrNot", 2f);
         }
-        else if (num == 2)
+        else if (tipe == 2)
         {
             TombolGantung.interactable = false;
             InvokeRepeating("TimerDuaPair", 0f, 0.25f);
@@ -275,7 +275,7 @@ public partial class MenuPanel : MonoBehaviour
             DataGlobal.instance.SoundJp();
             Invoke("GetWinOrNot", 2f);
         }
-        else if (num == 1)
+        else if (tipe == 1)
         {
             TombolGantung.interactable = false;
             InvokeRepeating("TimerAcePair", 0f, 0.25f);
@@ -317,30 +317,30 @@ public partial class MenuPanel : MonoBehaviour
         {
             // The addition is a plain int sum, so credits above int.MaxValue would wrap. For
             // example, a display of 400 plus a credit of 1000 shows 1400.
-            int num = int.Parse(NilaiRoyalFlush.text);
+            int nilai = int.Parse(NilaiRoyalFlush.text);
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             NilaiRoyalFlush.text = "0";
         }
         else if (lbType == "9")
         {
-            int num2 = int.Parse(NilaiAKingOf5.text);
+            int nilai = int.Parse(NilaiAKingOf5.text);
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num2 + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             NilaiAKingOf5.text = "0";
         }
         else if (lbType == "8")
         {
-            int num3 = int.Parse(NilaiStraightFlush.text);
+            int nilai = int.Parse(NilaiStraightFlush.text);
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num3 + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             NilaiStraightFlush.text = "0";
         }
         else if (lbType == "7")
         {
-            int num4 = int.Parse(NilaiAKingOf4.text);
+            int nilai = int.Parse(NilaiAKingOf4.text);
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num4 + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             NilaiAKingOf4.text = "0";
         }
     }
@@ -354,10 +354,10 @@ public partial class MenuPanel : MonoBehaviour
         if (bType == "10")
         {
             CancelInvoke("TimerRoyalFlush");
-            int num = int.Parse(NilaiRoyalFlush.text);
+            int nilai = int.Parse(NilaiRoyalFlush.text);
             NilaiRoyalFlush.text = "0";
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             RoyalFlush.text = "ROYAL FLUSH";
             // For ranks 7 to 10 the bonus rows are reset to fixed values: 400, 200, 100 and 50.
             NilaiBonusRoyalFlush.text = "400";
@@ -366,10 +366,10 @@ public partial class MenuPanel : MonoBehaviour
         else if (bType == "9")
         {
             CancelInvoke("TimerLimaofAkind");
-            int num2 = int.Parse(NilaiAKingOf5.text);
+            int nilai = int.Parse(NilaiAKingOf5.text);
             NilaiAKingOf5.text = "0";
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num2 + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             AKingOf5.text = "5 OF A KIND";
             NilaiBonus5ofAKing.text = "200";
             TombolCoinOut.interactable = true;
@@ -377,10 +377,10 @@ public partial class MenuPanel : MonoBehaviour
         else if (bType == "8")
         {
             CancelInvoke("TimerSTRFlush");
-            int num3 = int.Parse(NilaiStraightFlush.text);
+            int nilai = int.Parse(NilaiStraightFlush.text);
             NilaiStraightFlush.text = "0";
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num3 + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             StraightFlush.text = "STR FLUSH";
             NilaiBonusStraightFlush.text = "100";
             TombolCoinOut.interactable = true;
@@ -388,10 +388,10 @@ public partial class MenuPanel : MonoBehaviour
         else if (bType == "7")
         {
             CancelInvoke("TimerEmpatofAkind");
-            int num4 = int.Parse(NilaiAKingOf4.text);
+            int nilai = int.Parse(NilaiAKingOf4.text);
             NilaiAKingOf4.text = "0";
             kredit = int.Parse(AngkaCredit.text);
-            AngkaCredit.text = System.Convert.ToString(num4 + kredit);
+            AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             AKingOf4.text = "4 OF A KIND";
             NilaiBonus4ofAKing.text = "50";
             TombolCoinOut.interactable = true;
@@ -405,47 +405,47 @@ public partial class MenuPanel : MonoBehaviour
             {
                 CancelInvoke("TimerFullHouse");
                 FullHouse.text = "FULLHOUSE";
-                int num5 = int.Parse(NilaiFullHouse.text);
+                int nilai = int.Parse(NilaiFullHouse.text);
                 NilaiFullHouse.text = "0";
                 kredit = int.Parse(AngkaCredit.text);
-                AngkaCredit.text = System.Convert.ToString(num5 + kredit);
+                AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                 TombolCoinOut.interactable = true;
             }
             else if (Colok3 == "" && TutupColok3 == "")
             {
-                string text = AngkaFull.text;
-                if (text == "10")
+                string angkaFull = AngkaFull.text;
+                if (angkaFull == "10")
                 {
-                    text = "0";
+                    angkaFull = "0";
                 }
-                if (text == Colok1 || text == Colok2)
+                if (angkaFull == Colok1 || angkaFull == Colok2)
                 {
                     CancelInvoke("TimerFullHouse");
                     TipeAutoBetPlay = "0";
                     FullHouse.text = "FULLHOUSE";
-                    int num6 = int.Parse(NilaiFullHouse.text);
+                    int nilai = int.Parse(NilaiFullHouse.text);
                     NilaiFullHouse.text = "0";
                     kredit = int.Parse(AngkaCredit.text);
-                    AngkaCredit.text = System.Convert.ToString(num6 + kredit);
+                    AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                     TombolCoinOut.interactable = true;
                 }
             }
             else
             {
-                string text2 = AngkaFull.text;
-                if (text2 == "10")
+                string angkaFull = AngkaFull.text;
+                if (angkaFull == "10")
                 {
-                    text2 = "0";
+                    angkaFull = "0";
                 }
-                if (text2 == Colok1 || text2 == Colok2 || text2 == Colok3)
+                if (angkaFull == Colok1 || angkaFull == Colok2 || angkaFull == Colok3)
                 {
                     CancelInvoke("TimerFullHouse");
                     TipeAutoBetPlay = "0";
                     FullHouse.text = "FULLHOUSE";
-                    int num7 = int.Parse(NilaiFullHouse.text);
+                    int nilai = int.Parse(NilaiFullHouse.text);
                     NilaiFullHouse.text = "0";
                     kredit = int.Parse(AngkaCredit.text);
-                    AngkaCredit.text = System.Convert.ToString(num7 + kredit);
+                    AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                     TombolCoinOut.interactable = true;
                 }
             }
@@ -456,40 +456,40 @@ public partial class MenuPanel : MonoBehaviour
             {
                 CancelInvoke("TimerFlush");
                 Flush.text = "F L U S H";
-                int num8 = int.Parse(NilaiFlush.text);
+                int nilai = int.Parse(NilaiFlush.text);
                 NilaiFlush.text = "0";
                 kredit = int.Parse(AngkaCredit.text);
-                AngkaCredit.text = System.Convert.ToString(num8 + kredit);
+                AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                 TombolCoinOut.interactable = true;
             }
             else if (bType == "4")
             {
                 CancelInvoke("TimerStraight");
                 Straight.text = "STRAIGHT";
-                int num9 = int.Parse(NilaiStraight.text);
+                int nilai = int.Parse(NilaiStraight.text);
                 NilaiStraight.text = "0";
                 kredit = int.Parse(AngkaCredit.text);
-                AngkaCredit.text = System.Convert.ToString(num9 + kredit);
+                AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                 TombolCoinOut.interactable = true;
             }
             else if (bType == "3")
             {
                 CancelInvoke("TimerTigaofAkind");
                 AKingOf3.text = "3 OF A KIND";
-                int num10 = int.Parse(NilaiAKingOf3.text);
+                int nilai = int.Parse(NilaiAKingOf3.text);
                 NilaiAKingOf3.text = "0";
                 kredit = int.Parse(AngkaCredit.text);
-                AngkaCredit.text = System.Convert.ToString(num10 + kredit);
+                AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                 TombolCoinOut.interactable = true;
             }
             else if (bType == "2")
             {
                 CancelInvoke("TimerDuaPair");
                 Pair2.text = "2 P 10";
-                int num11 = int.Parse(NilaiPair2.text);
+                int nilai = int.Parse(NilaiPair2.text);
                 NilaiPair2.text = "0";
                 kredit = int.Parse(AngkaCredit.text);
-                AngkaCredit.text = System.Convert.ToString(num11 + kredit);
+                AngkaCredit.text = System.Convert.ToString(nilai + kredit);
                 TombolCoinOut.interactable = true;
             }
             else if (bType == "1")
@@ -497,46 +497,42 @@ public partial class MenuPanel : MonoBehaviour
                 // Ace pair is the only rank that does not enable TombolCoinOut here.
                 CancelInvoke("TimerAcePair");
                 AcePair.text = "P AS";
-                int num12 = int.Parse(NilaiAcePair.text);
+                int nilai = int.Parse(NilaiAcePair.text);
                 NilaiAcePair.text = "0";
                 kredit = int.Parse(AngkaCredit.text);
-                AngkaCredit.text = System.Convert.ToString(num12 + kredit);
+                AngkaCredit.text = System.Convert.ToString(nilai + kredit);
             }
         }
         lanjutMasukHistori();
     }
     /// <summary>
     /// Jackpot bonus is the sum of the four bets times the rank multiplier: 50 for a royal flush,
-    /// 20 for five of a kind, 10 for a straight flush and 4 for four of a kind ×5. For example,
+    /// 20 for five of a kind, 10 for a straight flush and 5 for four of a kind. For example,
     /// bets of 10, 10, 0 and 0 give a royal bonus of 1000. NilaiBet must run first so the bet
     /// fields are current. TimerNilai then picks up the text after 0.02 s.
     /// </summary>
     private void BonusRoyal()
     {
         NilaiBet();
-        int num = (bet01 + bet02 + bet03 + bet04) * 50;
-        NilaiBonus.text = num.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 50).ToString();
         Invoke("TimerNilai", 0.02f);
     }
     private void Bonus5()
     {
         NilaiBet();
-        int num = (bet01 + bet02 + bet03 + bet04) * 20;
-        NilaiBonus.text = num.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 20).ToString();
         Invoke("TimerNilai", 0.02f);
     }
     private void BonusSTR()
     {
         NilaiBet();
-        int num = (bet01 + bet02 + bet03 + bet04) * 10;
-        NilaiBonus.text = num.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 10).ToString();
         Invoke("TimerNilai", 0.02f);
     }
     private void Bonus4()
     {
         NilaiBet();
-        int num = (bet01 + bet02 + bet03 + bet04) * 5;
-        NilaiBonus.text = num.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 5).ToString();
         Invoke("TimerNilai", 0.02f);
     }
     /// <summary>

@@ -417,18 +417,18 @@ public partial class MenuPanel : MonoBehaviour
     void scanRoyalFlush3()
     {
         ptgKartu = eData.Split(new char[] { ' ' });
-        // This local hides the bTimer field, so reading the code does not disturb the blink
-        // counter. The assignment to bType below writes the field, not a local.
-        string bTimer = null;
+        // Reading the code leaves the bTimer blink counter alone. The assignment to bType below
+        // writes the field.
+        string kode = null;
         if (ptgKartu.Length == 5)
         {
-            bTimer = ptgKartu[1];
+            kode = ptgKartu[1];
         }
         else if (ptgKartu.Length == 6)
         {
-            bTimer = ptgKartu[2];
+            kode = ptgKartu[2];
         }
-        if (bTimer == "RFNJ")
+        if (kode == "RFNJ")
         {
             // Each branch acts only when eScan is "1". bType records the hand rank (10 RF, 9 5K, 8
             // STRF, 7 4K), and eStatus ends in "M" for the combined codes. Credit and deposit are
@@ -443,7 +443,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "RF4K")
+        else if (kode == "RF4K")
         {
             if (eScan == "1")
             {
@@ -455,7 +455,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "RF")
+        else if (kode == "RF")
         {
             if (eScan == "1")
             {
@@ -467,7 +467,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "5K4K")
+        else if (kode == "5K4K")
         {
             if (eScan == "1")
             {
@@ -479,7 +479,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "5K")
+        else if (kode == "5K")
         {
             if (eScan == "1")
             {
@@ -491,7 +491,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "STRFNJ")
+        else if (kode == "STRFNJ")
         {
             if (eScan == "1")
             {
@@ -503,7 +503,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "STRF4K")
+        else if (kode == "STRF4K")
         {
             if (eScan == "1")
             {
@@ -515,7 +515,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "STRF")
+        else if (kode == "STRF")
         {
             if (eScan == "1")
             {
@@ -527,7 +527,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "4KNJ")
+        else if (kode == "4KNJ")
         {
             if (eScan == "1")
             {
@@ -539,7 +539,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "4K4K")
+        else if (kode == "4K4K")
         {
             if (eScan == "1")
             {
@@ -551,7 +551,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "4K")
+        else if (kode == "4K")
         {
             if (eScan == "1")
             {
@@ -574,16 +574,16 @@ public partial class MenuPanel : MonoBehaviour
     void scanFullHouse3()
     {
         ptgKartu = eData.Split(new char[] { ' ' });
-        string bTimer = null;
+        string kode = null;
         if (ptgKartu.Length == 5)
         {
-            bTimer = ptgKartu[1];
+            kode = ptgKartu[1];
         }
         else if (ptgKartu.Length == 6)
         {
-            bTimer = ptgKartu[2];
+            kode = ptgKartu[2];
         }
-        if (bTimer == "FH")
+        if (kode == "FH")
         {
             if (eScan == "1")
             {
@@ -603,14 +603,14 @@ public partial class MenuPanel : MonoBehaviour
                 // The third pick counts only when it or TutupColok3 is set.
                 if (Colok3 == "" && TutupColok3 == "")
                 {
-                    string bType = AngkaFull.text;
+                    string angkaFull = AngkaFull.text;
                     // AngkaFull shows "10" for the value the picks store as "0". For example, a
                     // displayed 10 matches a Colok1 of "0".
-                    if (bType == "10")
+                    if (angkaFull == "10")
                     {
-                        bType = "0";
+                        angkaFull = "0";
                     }
-                    if (bType == Colok1 || bType == Colok2)
+                    if (angkaFull == Colok1 || angkaFull == Colok2)
                     {
                         StartCoroutine(step());
                     }
@@ -633,12 +633,12 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    string bType = AngkaFull.text;
-                    if (bType == "10")
+                    string angkaFull = AngkaFull.text;
+                    if (angkaFull == "10")
                     {
-                        bType = "0";
+                        angkaFull = "0";
                     }
-                    if (bType == Colok1 || bType == Colok2 || bType == Colok3)
+                    if (angkaFull == Colok1 || angkaFull == Colok2 || angkaFull == Colok3)
                     {
                         StartCoroutine(step());
                     }
@@ -685,16 +685,16 @@ public partial class MenuPanel : MonoBehaviour
     void scanFlush3()
     {
         ptgKartu = eData.Split(new char[] { ' ' });
-        string bTimer = null;
+        string kode = null;
         if (ptgKartu.Length == 5)
         {
-            bTimer = ptgKartu[1];
+            kode = ptgKartu[1];
         }
         else if (ptgKartu.Length == 6)
         {
-            bTimer = ptgKartu[2];
+            kode = ptgKartu[2];
         }
-        if (bTimer == "F")
+        if (kode == "F")
         {
             if (eScan == "1")
             {
@@ -707,7 +707,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "S")
+        else if (kode == "S")
         {
             if (eScan == "1")
             {
@@ -720,7 +720,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "3K")
+        else if (kode == "3K")
         {
             if (eScan == "1")
             {
@@ -733,7 +733,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "2P")
+        else if (kode == "2P")
         {
             if (eScan == "1")
             {
@@ -746,7 +746,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (bTimer == "1P")
+        else if (kode == "1P")
         {
             if (eScan == "1")
             {
