@@ -20,24 +20,24 @@ public partial class MenuPanel : MonoBehaviour
         // never called for them.
         if (lbKodeJP == "B" || lbKodeJP == "RF+4K" || lbKodeJP == "5K1J" || lbKodeJP == "5K+4K" || lbKodeJP == "STRF+4K" || lbKodeJP == "4K+4K")
         {
-            int z = int.Parse(bType);
-            if (z == 10)
+            int tipe = int.Parse(bType);
+            if (tipe == 10)
             {
-                int x10 = int.Parse(NilaiBonus.text);
-                int y10 = int.Parse(NilaiBonusRoyalFlush.text);
-                int w10 = int.Parse(NilaiRoyalFlush.text);
+                int bonus = int.Parse(NilaiBonus.text);
+                int bonusKartu = int.Parse(NilaiBonusRoyalFlush.text);
+                int nilai = int.Parse(NilaiRoyalFlush.text);
                 kredit = int.Parse(AngkaCredit.text);
-                int p10 = int.Parse(bPlay);
-                string str = Room.text;
+                int totalbet = int.Parse(bPlay);
+                string room = Room.text;
                 // NilaiBet is called after the labels and bPlay are read and before bet01..bet04
-                // are compared with p10 below. The comparison relies on the values this call sets.
+                // are compared with totalbet below. The comparison relies on the values this call sets.
                 NilaiBet();
-                if (str == "10c" || str == "20c")
+                if (room == "10c" || room == "20c")
                 {
                     // The main prize is empty, so the round ends here. Because the bonus label is
                     // emptied first, reaching zero here means the bonus has already been paid or
                     // was zero.
-                    if (w10 == 0)
+                    if (nilai == 0)
                     {
                         // When bMouse is "7" the finishing step is skipped and nothing is
                         // rescheduled, so the chain simply stops without restoring the labels or
@@ -67,30 +67,30 @@ public partial class MenuPanel : MonoBehaviour
                         // In the 10c/20c rooms NilaiBonus is never paid. Only the hand's own bonus
                         // label is emptied first, at 0.02 s per unit, and after that the main
                         // prize is counted with the room-specific delay.
-                        if (y10 == 0)
+                        if (bonusKartu == 0)
                         {
-                            NilaiRoyalFlush.text = Convert.ToString(w10 - 1);
+                            NilaiRoyalFlush.text = Convert.ToString(nilai - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             bMouse = "5";
                             // The bet button is re-enabled on every main-prize step, not only at
                             // the end, so it is already interactable while the count is still
                             // running.
                             TombolBet.interactable = true;
-                            if (str == "10c")
+                            if (room == "10c")
                             {
                                 // The per-unit delay grows with the hand's rank and shrinks for
                                 // the 20c room. For royal flush it is 0.014703 s at 10c and
                                 // 0.005881 s at 20c, about 2.5 times faster.
                                 Invoke("TimerNilai", 0.014703f);
                             }
-                            else if (str == "20c")
+                            else if (room == "20c")
                             {
                                 Invoke("TimerNilai", 0.005881f);
                             }
                         }
                         else
                         {
-                            NilaiBonusRoyalFlush.text = Convert.ToString(y10 - 1);
+                            NilaiBonusRoyalFlush.text = Convert.ToString(bonusKartu - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             Invoke("TimerNilai", 0.02f);
                         }
@@ -98,7 +98,7 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    if (w10 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -117,14 +117,14 @@ public partial class MenuPanel : MonoBehaviour
                         // This applies to other rooms only. NilaiBonus is paid only when all four
                         // bets equal bPlay. The hand bonus is emptied first, then NilaiBonus, then
                         // the main prize. With any unequal bet, NilaiBonus is never touched.
-                        if (bet01 == p10 && bet02 == p10 && bet03 == p10 && bet04 == p10)
+                        if (bet01 == totalbet && bet02 == totalbet && bet03 == totalbet && bet04 == totalbet)
                         {
-                            if (x10 == 0)
+                            if (bonus == 0)
                             {
                                 // NilaiBonus is hidden once it is empty. Before that, each step
                                 // that pays from it shows it again.
                                 NilaiBonus.gameObject.SetActive(false);
-                                NilaiRoyalFlush.text = Convert.ToString(w10 - 1);
+                                NilaiRoyalFlush.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -135,16 +135,16 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                if (y10 == 0)
+                                if (bonusKartu == 0)
                                 {
                                     NilaiBonus.gameObject.SetActive(true);
-                                    NilaiBonus.text = Convert.ToString(x10 - 1);
+                                    NilaiBonus.text = Convert.ToString(bonus - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
                                 else
                                 {
-                                    NilaiBonusRoyalFlush.text = Convert.ToString(y10 - 1);
+                                    NilaiBonusRoyalFlush.text = Convert.ToString(bonusKartu - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
@@ -152,9 +152,9 @@ public partial class MenuPanel : MonoBehaviour
                         }
                         else
                         {
-                            if (y10 == 0)
+                            if (bonusKartu == 0)
                             {
-                                NilaiRoyalFlush.text = Convert.ToString(w10 - 1);
+                                NilaiRoyalFlush.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -162,7 +162,7 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                NilaiBonusRoyalFlush.text = Convert.ToString(y10 - 1);
+                                NilaiBonusRoyalFlush.text = Convert.ToString(bonusKartu - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 Invoke("TimerNilai", 0.02f);
                             }
@@ -170,18 +170,18 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (z == 9)
+            else if (tipe == 9)
             {
-                int x9 = int.Parse(NilaiBonus.text);
-                int y9 = int.Parse(NilaiBonus5ofAKing.text);
-                int w9 = int.Parse(NilaiAKingOf5.text);
+                int bonus = int.Parse(NilaiBonus.text);
+                int bonusKartu = int.Parse(NilaiBonus5ofAKing.text);
+                int nilai = int.Parse(NilaiAKingOf5.text);
                 kredit = int.Parse(AngkaCredit.text);
-                int p9 = int.Parse(bPlay);
-                string str = Room.text;
+                int totalbet = int.Parse(bPlay);
+                string room = Room.text;
                 NilaiBet();
-                if (str == "10c" || str == "20c")
+                if (room == "10c" || room == "20c")
                 {
-                    if (w9 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -197,24 +197,24 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (y9 == 0)
+                        if (bonusKartu == 0)
                         {
-                            NilaiAKingOf5.text = Convert.ToString(w9 - 1);
+                            NilaiAKingOf5.text = Convert.ToString(nilai - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             bMouse = "5";
                             TombolBet.interactable = true;
-                            if (str == "10c")
+                            if (room == "10c")
                             {
                                 Invoke("TimerNilai", 0.026294f);
                             }
-                            else if (str == "20c")
+                            else if (room == "20c")
                             {
                                 Invoke("TimerNilai", 0.010517f);
                             }
                         }
                         else
                         {
-                            NilaiBonus5ofAKing.text = Convert.ToString(y9 - 1);
+                            NilaiBonus5ofAKing.text = Convert.ToString(bonusKartu - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             Invoke("TimerNilai", 0.02f);
                         }
@@ -222,7 +222,7 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    if (w9 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -238,12 +238,12 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (bet01 == p9 && bet02 == p9 && bet03 == p9 && bet04 == p9)
+                        if (bet01 == totalbet && bet02 == totalbet && bet03 == totalbet && bet04 == totalbet)
                         {
-                            if (x9 == 0)
+                            if (bonus == 0)
                             {
                                 NilaiBonus.gameObject.SetActive(false);
-                                NilaiAKingOf5.text = Convert.ToString(w9 - 1);
+                                NilaiAKingOf5.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -251,16 +251,16 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                if (y9 == 0)
+                                if (bonusKartu == 0)
                                 {
                                     NilaiBonus.gameObject.SetActive(true);
-                                    NilaiBonus.text = Convert.ToString(x9 - 1);
+                                    NilaiBonus.text = Convert.ToString(bonus - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
                                 else
                                 {
-                                    NilaiBonus5ofAKing.text = Convert.ToString(y9 - 1);
+                                    NilaiBonus5ofAKing.text = Convert.ToString(bonusKartu - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
@@ -268,9 +268,9 @@ public partial class MenuPanel : MonoBehaviour
                         }
                         else
                         {
-                            if (y9 == 0)
+                            if (bonusKartu == 0)
                             {
-                                NilaiAKingOf5.text = Convert.ToString(w9 - 1);
+                                NilaiAKingOf5.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -278,7 +278,7 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                NilaiBonus5ofAKing.text = Convert.ToString(y9 - 1);
+                                NilaiBonus5ofAKing.text = Convert.ToString(bonusKartu - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 Invoke("TimerNilai", 0.02f);
                             }
@@ -286,18 +286,18 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (z == 8)
+            else if (tipe == 8)
             {
-                int x8 = int.Parse(NilaiBonus.text);
-                int y8 = int.Parse(NilaiBonusStraightFlush.text);
-                int w8 = int.Parse(NilaiStraightFlush.text);
+                int bonus = int.Parse(NilaiBonus.text);
+                int bonusKartu = int.Parse(NilaiBonusStraightFlush.text);
+                int nilai = int.Parse(NilaiStraightFlush.text);
                 kredit = int.Parse(AngkaCredit.text);
-                int p8 = int.Parse(bPlay);
-                string str = Room.text;
+                int totalbet = int.Parse(bPlay);
+                string room = Room.text;
                 NilaiBet();
-                if (str == "10c" || str == "20c")
+                if (room == "10c" || room == "20c")
                 {
-                    if (w8 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -313,24 +313,24 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (y8 == 0)
+                        if (bonusKartu == 0)
                         {
-                            NilaiStraightFlush.text = Convert.ToString(w8 - 1);
+                            NilaiStraightFlush.text = Convert.ToString(nilai - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             bMouse = "5";
                             TombolBet.interactable = true;
-                            if (str == "10c")
+                            if (room == "10c")
                             {
                                 Invoke("TimerNilai", 0.036914f);
                             }
-                            else if (str == "20c")
+                            else if (room == "20c")
                             {
                                 Invoke("TimerNilai", 0.014765f);
                             }
                         }
                         else
                         {
-                            NilaiBonusStraightFlush.text = Convert.ToString(y8 - 1);
+                            NilaiBonusStraightFlush.text = Convert.ToString(bonusKartu - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             Invoke("TimerNilai", 0.02f);
                         }
@@ -338,7 +338,7 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    if (w8 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -354,12 +354,12 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (bet01 == p8 && bet02 == p8 && bet03 == p8 && bet04 == p8)
+                        if (bet01 == totalbet && bet02 == totalbet && bet03 == totalbet && bet04 == totalbet)
                         {
-                            if (x8 == 0)
+                            if (bonus == 0)
                             {
                                 NilaiBonus.gameObject.SetActive(false);
-                                NilaiStraightFlush.text = Convert.ToString(w8 - 1);
+                                NilaiStraightFlush.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -367,16 +367,16 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                if (y8 == 0)
+                                if (bonusKartu == 0)
                                 {
                                     NilaiBonus.gameObject.SetActive(true);
-                                    NilaiBonus.text = Convert.ToString(x8 - 1);
+                                    NilaiBonus.text = Convert.ToString(bonus - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
                                 else
                                 {
-                                    NilaiBonusStraightFlush.text = Convert.ToString(y8 - 1);
+                                    NilaiBonusStraightFlush.text = Convert.ToString(bonusKartu - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
@@ -384,9 +384,9 @@ public partial class MenuPanel : MonoBehaviour
                         }
                         else
                         {
-                            if (y8 == 0)
+                            if (bonusKartu == 0)
                             {
-                                NilaiStraightFlush.text = Convert.ToString(w8 - 1);
+                                NilaiStraightFlush.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -394,7 +394,7 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                NilaiBonusStraightFlush.text = Convert.ToString(y8 - 1);
+                                NilaiBonusStraightFlush.text = Convert.ToString(bonusKartu - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 Invoke("TimerNilai", 0.02f);
                             }
@@ -402,18 +402,18 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (z == 7)
+            else if (tipe == 7)
             {
-                int x7 = int.Parse(NilaiBonus.text);
-                int y7 = int.Parse(NilaiBonus4ofAKing.text);
-                int w7 = int.Parse(NilaiAKingOf4.text);
+                int bonus = int.Parse(NilaiBonus.text);
+                int bonusKartu = int.Parse(NilaiBonus4ofAKing.text);
+                int nilai = int.Parse(NilaiAKingOf4.text);
                 kredit = int.Parse(AngkaCredit.text);
-                int p7 = int.Parse(bPlay);
-                string str = Room.text;
+                int totalbet = int.Parse(bPlay);
+                string room = Room.text;
                 NilaiBet();
-                if (str == "10c" || str == "20c")
+                if (room == "10c" || room == "20c")
                 {
-                    if (w7 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -429,24 +429,24 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (y7 == 0)
+                        if (bonusKartu == 0)
                         {
-                            NilaiAKingOf4.text = Convert.ToString(w7 - 1);
+                            NilaiAKingOf4.text = Convert.ToString(nilai - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             bMouse = "5";
                             TombolBet.interactable = true;
-                            if (str == "10c")
+                            if (room == "10c")
                             {
                                 Invoke("TimerNilai", 0.087581f);
                             }
-                            else if (str == "20c")
+                            else if (room == "20c")
                             {
                                 Invoke("TimerNilai", 0.035032f);
                             }
                         }
                         else
                         {
-                            NilaiBonus4ofAKing.text = Convert.ToString(y7 - 1);
+                            NilaiBonus4ofAKing.text = Convert.ToString(bonusKartu - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             Invoke("TimerNilai", 0.02f);
                         }
@@ -454,7 +454,7 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    if (w7 == 0)
+                    if (nilai == 0)
                     {
                         if (bMouse != "7")
                         {
@@ -470,12 +470,12 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        if (bet01 == p7 && bet02 == p7 && bet03 == p7 && bet04 == p7)
+                        if (bet01 == totalbet && bet02 == totalbet && bet03 == totalbet && bet04 == totalbet)
                         {
-                            if (x7 == 0)
+                            if (bonus == 0)
                             {
                                 NilaiBonus.gameObject.SetActive(false);
-                                NilaiAKingOf4.text = Convert.ToString(w7 - 1);
+                                NilaiAKingOf4.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -485,16 +485,16 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                if (y7 == 0)
+                                if (bonusKartu == 0)
                                 {
                                     NilaiBonus.gameObject.SetActive(true);
-                                    NilaiBonus.text = Convert.ToString(x7 - 1);
+                                    NilaiBonus.text = Convert.ToString(bonus - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
                                 else
                                 {
-                                    NilaiBonus4ofAKing.text = Convert.ToString(y7 - 1);
+                                    NilaiBonus4ofAKing.text = Convert.ToString(bonusKartu - 1);
                                     AngkaCredit.text = Convert.ToString(kredit + 1);
                                     Invoke("TimerNilai", 0.02f);
                                 }
@@ -502,9 +502,9 @@ public partial class MenuPanel : MonoBehaviour
                         }
                         else
                         {
-                            if (y7 == 0)
+                            if (bonusKartu == 0)
                             {
-                                NilaiAKingOf4.text = Convert.ToString(w7 - 1);
+                                NilaiAKingOf4.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -512,7 +512,7 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                NilaiBonus4ofAKing.text = Convert.ToString(y7 - 1);
+                                NilaiBonus4ofAKing.text = Convert.ToString(bonusKartu - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 Invoke("TimerNilai", 0.02f);
                             }
@@ -520,15 +520,15 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (z == 6)
+            else if (tipe == 6)
             {
                 // Full house has no room-based timing. Every step waits 0.02 s, and
                 // NilaiBonusFullHouse is only paid out when the full-house value is one of the
                 // Colok picks.
-                int x6 = int.Parse(NilaiBonusFullHouse.text);
-                int y6 = int.Parse(NilaiFullHouse.text);
+                int bonusKartu = int.Parse(NilaiBonusFullHouse.text);
+                int nilai = int.Parse(NilaiFullHouse.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (y6 == 0)
+                if (nilai == 0)
                 {
                     if (bMouse != "7")
                     {
@@ -560,9 +560,9 @@ public partial class MenuPanel : MonoBehaviour
                             // The bonus is emptied before the main full-house count. If the value
                             // matches no pick, only the main count is paid and the bonus label is
                             // left unchanged.
-                            if (x6 == 0)
+                            if (bonusKartu == 0)
                             {
-                                NilaiFullHouse.text = Convert.ToString(y6 - 1);
+                                NilaiFullHouse.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -570,14 +570,14 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                NilaiBonusFullHouse.text = Convert.ToString(x6 - 1);
+                                NilaiBonusFullHouse.text = Convert.ToString(bonusKartu - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 Invoke("TimerNilai", 0.02f);
                             }
                         }
                         else
                         {
-                            NilaiFullHouse.text = Convert.ToString(y6 - 1);
+                            NilaiFullHouse.text = Convert.ToString(nilai - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             bMouse = "5";
                             TombolBet.interactable = true;
@@ -593,9 +593,9 @@ public partial class MenuPanel : MonoBehaviour
                         }
                         if (x == Colok1 || x == Colok2 || x == Colok3)
                         {
-                            if (x6 == 0)
+                            if (bonusKartu == 0)
                             {
-                                NilaiFullHouse.text = Convert.ToString(y6 - 1);
+                                NilaiFullHouse.text = Convert.ToString(nilai - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 bMouse = "5";
                                 TombolBet.interactable = true;
@@ -603,14 +603,14 @@ public partial class MenuPanel : MonoBehaviour
                             }
                             else
                             {
-                                NilaiBonusFullHouse.text = Convert.ToString(x6 - 1);
+                                NilaiBonusFullHouse.text = Convert.ToString(bonusKartu - 1);
                                 AngkaCredit.text = Convert.ToString(kredit + 1);
                                 Invoke("TimerNilai", 0.02f);
                             }
                         }
                         else
                         {
-                            NilaiFullHouse.text = Convert.ToString(y6 - 1);
+                            NilaiFullHouse.text = Convert.ToString(nilai - 1);
                             AngkaCredit.text = Convert.ToString(kredit + 1);
                             bMouse = "5";
                             TombolBet.interactable = true;
@@ -619,13 +619,13 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (z == 5)
+            else if (tipe == 5)
             {
                 // Types 5 to 1 have only a main prize label. Each step counts one unit at 0.02 s,
                 // so a 50-unit prize takes about 1 s.
-                int y5 = int.Parse(NilaiFlush.text);
+                int nilai = int.Parse(NilaiFlush.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (y5 == 0)
+                if (nilai == 0)
                 {
                     if (bMouse != "7")
                     {
@@ -640,18 +640,18 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiFlush.text = Convert.ToString(y5 - 1);
+                    NilaiFlush.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "5";
                     TombolBet.interactable = true;
                     Invoke("TimerNilai", 0.02f);
                 }
             }
-            else if (z == 4)
+            else if (tipe == 4)
             {
-                int y4 = int.Parse(NilaiStraight.text);
+                int nilai = int.Parse(NilaiStraight.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (y4 == 0)
+                if (nilai == 0)
                 {
                     if (bMouse != "7")
                     {
@@ -666,18 +666,18 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiStraight.text = Convert.ToString(y4 - 1);
+                    NilaiStraight.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "5";
                     TombolBet.interactable = true;
                     Invoke("TimerNilai", 0.02f);
                 }
             }
-            else if (z == 3)
+            else if (tipe == 3)
             {
-                int y3 = int.Parse(NilaiAKingOf3.text);
+                int nilai = int.Parse(NilaiAKingOf3.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (y3 == 0)
+                if (nilai == 0)
                 {
                     if (bMouse != "7")
                     {
@@ -692,18 +692,18 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiAKingOf3.text = Convert.ToString(y3 - 1);
+                    NilaiAKingOf3.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "5";
                     TombolBet.interactable = true;
                     Invoke("TimerNilai", 0.02f);
                 }
             }
-            else if (z == 2)
+            else if (tipe == 2)
             {
-                int y2 = int.Parse(NilaiPair2.text);
+                int nilai = int.Parse(NilaiPair2.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (y2 == 0)
+                if (nilai == 0)
                 {
                     if (bMouse != "7")
                     {
@@ -720,18 +720,18 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiPair2.text = Convert.ToString(y2 - 1);
+                    NilaiPair2.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "5";
                     TombolBet.interactable = true;
                     Invoke("TimerNilai", 0.02f);
                 }
             }
-            else if (z == 1)
+            else if (tipe == 1)
             {
-                int y1 = int.Parse(NilaiAcePair.text);
+                int nilai = int.Parse(NilaiAcePair.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (y1 == 0)
+                if (nilai == 0)
                 {
                     if (bMouse != "7")
                     {
@@ -746,7 +746,7 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiAcePair.text = Convert.ToString(y1 - 1);
+                    NilaiAcePair.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "5";
                     TombolBet.interactable = true;
@@ -761,13 +761,13 @@ public partial class MenuPanel : MonoBehaviour
             // lbKodeJP is set to "B" and one more call runs, so the first branch then finishes the
             // round with its bonus counters and history entry. Types below 7 schedule nothing from
             // this branch.
-            string str = Room.text;
-            int m = int.Parse(lbType);
-            if (m == 10)
+            string room = Room.text;
+            int tipe = int.Parse(lbType);
+            if (tipe == 10)
             {
-                int v10 = int.Parse(NilaiRoyalFlush.text);
+                int nilai = int.Parse(NilaiRoyalFlush.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (v10 == 0)
+                if (nilai == 0)
                 {
                     CancelInvoke("TimerRoyalFlushJP");
                     BackgroundRoyalFlush.SetActive(true);
@@ -779,17 +779,17 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiRoyalFlush.text = Convert.ToString(v10 - 1);
+                    NilaiRoyalFlush.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     // bMouse is "8" while this branch counts and "5" in the first branch. Both
                     // differ from "7", which is the only value the finishing steps check.
                     bMouse = "8";
                     TombolBet.interactable = true;
-                    if (str == "10c")
+                    if (room == "10c")
                     {
                         Invoke("TimerNilai", 0.014703f);
                     }
-                    else if (str == "20c")
+                    else if (room == "20c")
                     {
                         Invoke("TimerNilai", 0.005881f);
                     }
@@ -803,11 +803,11 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (m == 9)
+            else if (tipe == 9)
             {
-                int v9 = int.Parse(NilaiAKingOf5.text);
+                int nilai = int.Parse(NilaiAKingOf5.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (v9 == 0)
+                if (nilai == 0)
                 {
                     CancelInvoke("TimerLimaofAkindJP");
                     Background5ofAKing.SetActive(true);
@@ -816,15 +816,15 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiAKingOf5.text = Convert.ToString(v9 - 1);
+                    NilaiAKingOf5.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "8";
                     TombolBet.interactable = true;
-                    if (str == "10c")
+                    if (room == "10c")
                     {
                         Invoke("TimerNilai", 0.026294f);
                     }
-                    else if (str == "20c")
+                    else if (room == "20c")
                     {
                         Invoke("TimerNilai", 0.010517f);
                     }
@@ -834,11 +834,11 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (m == 8)
+            else if (tipe == 8)
             {
-                int v8 = int.Parse(NilaiStraightFlush.text);
+                int nilai = int.Parse(NilaiStraightFlush.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (v8 == 0)
+                if (nilai == 0)
                 {
                     CancelInvoke("TimerSTRFlushJP");
                     BackgroundSTRFlush.SetActive(true);
@@ -847,15 +847,15 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiStraightFlush.text = Convert.ToString(v8 - 1);
+                    NilaiStraightFlush.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "8";
                     TombolBet.interactable = true;
-                    if (str == "10c")
+                    if (room == "10c")
                     {
                         Invoke("TimerNilai", 0.036914f);
                     }
-                    else if (str == "20c")
+                    else if (room == "20c")
                     {
                         Invoke("TimerNilai", 0.014765f);
                     }
@@ -865,11 +865,11 @@ public partial class MenuPanel : MonoBehaviour
                     }
                 }
             }
-            else if (m == 7)
+            else if (tipe == 7)
             {
-                int v7 = int.Parse(NilaiAKingOf4.text);
+                int nilai = int.Parse(NilaiAKingOf4.text);
                 kredit = int.Parse(AngkaCredit.text);
-                if (v7 == 0)
+                if (nilai == 0)
                 {
                     CancelInvoke("TimerEmpatofAkindJP");
                     Background4ofAKing.SetActive(true);
@@ -878,15 +878,15 @@ public partial class MenuPanel : MonoBehaviour
                 }
                 else
                 {
-                    NilaiAKingOf4.text = Convert.ToString(v7 - 1);
+                    NilaiAKingOf4.text = Convert.ToString(nilai - 1);
                     AngkaCredit.text = Convert.ToString(kredit + 1);
                     bMouse = "8";
                     TombolBet.interactable = true;
-                    if (str == "10c")
+                    if (room == "10c")
                     {
                         Invoke("TimerNilai", 0.087581f);
                     }
-                    else if (str == "20c")
+                    else if (room == "20c")
                     {
                         Invoke("TimerNilai", 0.035032f);
                     }
