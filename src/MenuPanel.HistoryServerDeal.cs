@@ -26,39 +26,39 @@ public partial class MenuPanel : MonoBehaviour
 
         // The opening and current credit and deposit values must all be plain integers. int.Parse
         // throws on empty or non-numeric text, and the deposit label has its spaces removed first.
-        int ks01 = int.Parse(lbCreditAwal);
-        int ks02 = int.Parse(lbDepositAwal);
+        int kreditAwal = int.Parse(lbCreditAwal);
+        int depositAwal = int.Parse(lbDepositAwal);
 
-        int k3 = int.Parse(AngkaCredit.text);
-        int k4 = int.Parse(Deposit.text.Replace(" ", ""));
+        int kreditAkhir = int.Parse(AngkaCredit.text);
+        int depositAkhir = int.Parse(Deposit.text.Replace(" ", ""));
 
         NilaiBet();
         Kali = int.Parse(lbKali);
-        // d is the summed bet across the four bet values, and z1 scales it by the room multiplier.
-        // For example, bets of 5+5+0+0 with Kali 10 give d=10 and z1=100.
-        int d = bet01 + bet02 + bet03 + bet04;
-        int z1 = d * Kali;
+        // totalbet is the summed bet across the four bet values, and bet scales it by the room
+        // multiplier. For example, bets of 5+5+0+0 with Kali 10 give totalbet=10 and bet=100.
+        int totalbet = bet01 + bet02 + bet03 + bet04;
+        int bet = totalbet * Kali;
         int awal = 0;
         int akhir = 0;
-        int a3 = 0;
+        int menang = 0;
         // Balances are reduced to one coin figure as credit times multiplier plus deposit. For
-        // example, credit 30, deposit 200 and Kali 5 give 350; a closing value of 380 gives a3 =
+        // example, credit 30, deposit 200 and Kali 5 give 350; a closing value of 380 gives menang =
         // 30.
-        awal = ks01 * Kali + ks02;
-        akhir = k3 * Kali + k4;
-        a3 = akhir - awal;
+        awal = kreditAwal * Kali + depositAwal;
+        akhir = kreditAkhir * Kali + depositAkhir;
+        menang = akhir - awal;
 
-        // a4 is taken from the third field of a five-part deal or the fourth field of a six-part
+        // tutup is taken from the third field of a five-part deal or the fourth field of a six-part
         // deal. Any other shape leaves it at 0.
         ptgKartu = eData.Split(' ');
-        int a4 = 0;
+        int tutup = 0;
         if (ptgKartu.Length == 5)
         {
-            a4 = int.Parse(ptgKartu[2]);
+            tutup = int.Parse(ptgKartu[2]);
         }
         else if (ptgKartu.Length == 6)
         {
-            a4 = int.Parse(ptgKartu[3]);
+            tutup = int.Parse(ptgKartu[3]);
         }
         
 
@@ -89,39 +89,39 @@ public partial class MenuPanel : MonoBehaviour
             {
                 keterangan = "<color=green>" + Username.text + "</color> <color=white>meja</color> <color=red>" + Room.text + "</color>";
             }
-            // The hand code and the unmultiplied bet d are appended after the table number, giving
+            // The hand code and the unmultiplied totalbet are appended after the table number, giving
             // for example "... no.7 - # - 4K 10c" in rich-text colours.
             if (eStatus == "RFM")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>RFM</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>RFM</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "RF")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>RF</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>RF</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "5K")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>5K</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>5K</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "5KM")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>5KM</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>5KM</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "STRM")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>STRM</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>STRM</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "STR")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>STR</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>STR</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "4KM")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>4KM</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>4KM</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatus == "4K")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>4K</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>4K</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
 
             // Spaces in the username become '+' for the namanya field only. The plain username is
@@ -132,11 +132,11 @@ public partial class MenuPanel : MonoBehaviour
                 // The data argument joins the seven trimmed cards of the current deal, and status
                 // joins the hand code with lbKecil.
                 StartCoroutine(KirimDataWin(keterangan, eStatus.Trim() + lbKecil.Trim(), bSatu.Trim() + bDua.Trim() + bTiga.Trim() + bEmpat.Trim() + bLima.Trim() + bEnam.Trim() + bTujuh.Trim(), 
-                a4, awal, a3, akhir, z1, username));
+                tutup, awal, menang, akhir, bet, username));
             } catch (System.Exception)
             {
                 StartCoroutine(KirimDataWin(keterangan, eStatus.Trim() + lbKecil.Trim(), bSatu.Trim() + bDua.Trim() + bTiga.Trim() + bEmpat.Trim() + bLima.Trim() + bEnam.Trim() + bTujuh.Trim(),
-                a4, awal, a3, akhir, z1, username));
+                tutup, awal, menang, akhir, bet, username));
             }
             
             // The status fields are set back to their no-win values, so the next round is not
@@ -168,29 +168,29 @@ public partial class MenuPanel : MonoBehaviour
             }
             if (eStatusJP == "JPRF")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JPRF</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JPRF</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatusJP == "JP5K")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JP5K</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JP5K</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatusJP == "JPSTR")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JPSTR</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JPSTR</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             else if (eStatusJP == "JP4K")
             {
-                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JP4K</color> <color=white>" + System.Convert.ToString(d) + "c</color>";
+                keterangan += " <color=white>no." + Meja.text + " - # -</color> <color=yellow>JP4K</color> <color=white>" + System.Convert.ToString(totalbet) + "c</color>";
             }
             string username = Username.text.Replace(" ", "+");
             try
             {
                 StartCoroutine(KirimDataWin(keterangan, eStatusJP.Trim() + lbKecil.Trim(), bSatu.Trim() + bDua.Trim() + bTiga.Trim() + bEmpat.Trim() + bLima.Trim() + bEnam.Trim() + bTujuh.Trim(), 
-                    a4, awal, a3, akhir, z1, username));
+                    tutup, awal, menang, akhir, bet, username));
             } catch (System.Exception)
             {
                 StartCoroutine(KirimDataWin(keterangan, eStatusJP.Trim() + lbKecil.Trim(), bSatu.Trim() + bDua.Trim() + bTiga.Trim() + bEmpat.Trim() + bLima.Trim() + bEnam.Trim() + bTujuh.Trim(),
-                    a4, awal, a3, akhir, z1, username));
+                    tutup, awal, menang, akhir, bet, username));
             }
 
             // This reset happens only on the win paths. The plain refresh path below leaves
@@ -203,11 +203,11 @@ public partial class MenuPanel : MonoBehaviour
             {
                 // The plain refresh sends only the coin difference and scaled bet; the opening and
                 // closing balances are not included.
-                StartCoroutine(KirimData(a3, z1));
+                StartCoroutine(KirimData(menang, bet));
             }
             catch (System.Exception)
             {
-                StartCoroutine(KirimData(a3, z1));
+                StartCoroutine(KirimData(menang, bet));
             }
         }
     }
@@ -512,21 +512,21 @@ public partial class MenuPanel : MonoBehaviour
         else
         {
             // Suit pass, reached only when no two cards are identical. It compares the second
-            // character of each card. The rC flags mark a card as used once it joins a pair, so
+            // character of each card. The isColok flags mark a card as used once it joins a pair, so
             // each card sits in at most one pair.
-            bool rC01 = false;
-            bool rC02 = false;
-            bool rC03 = false;
-            bool rC04 = false;
-            bool rC05 = false;
-            bool rC06 = false;
+            bool isColok1Ada = false;
+            bool isColok2Ada = false;
+            bool isColok3Ada = false;
+            bool isColok4Ada = false;
+            bool isColok5Ada = false;
+            bool isColok6Ada = false;
 
-            bool rC07 = false;
+            bool isColok7Ada = false;
 
             // The rC checks on a pair's own flags keep pairs disjoint. Once card 1 has paired,
-            // rC01 blocks every later pair that involves card 1, even if more cards share its
+            // isColok1Ada blocks every later pair that involves card 1, even if more cards share its
             // suit.
-            if (bSatu.Substring(1, 1) == bDua.Substring(1, 1) && rC01 == false && rC02 == false)
+            if (bSatu.Substring(1, 1) == bDua.Substring(1, 1) && isColok1Ada == false && isColok2Ada == false)
             {
                 // Slots fill in order Colok1, Colok2, Colok3. Seven cards give at most three
                 // disjoint pairs, so three slots are always enough.
@@ -558,10 +558,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "12";
                 }
-                rC01 = true;
-                rC02 = true;
+                isColok1Ada = true;
+                isColok2Ada = true;
             }
-            if (bSatu.Substring(1, 1) == bTiga.Substring(1, 1) && rC01 == false && rC03 == false)
+            if (bSatu.Substring(1, 1) == bTiga.Substring(1, 1) && isColok1Ada == false && isColok3Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -588,10 +588,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "13";
                 }
-                rC01 = true;
-                rC03 = true;
+                isColok1Ada = true;
+                isColok3Ada = true;
             }
-            if (bSatu.Substring(1, 1) == bEmpat.Substring(1, 1) && rC01 == false && rC04 == false)
+            if (bSatu.Substring(1, 1) == bEmpat.Substring(1, 1) && isColok1Ada == false && isColok4Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -618,10 +618,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "14";
                 }
-                rC01 = true;
-                rC04 = true;
+                isColok1Ada = true;
+                isColok4Ada = true;
             }
-            if (bSatu.Substring(1, 1) == bLima.Substring(1, 1) && rC01 == false && rC05 == false)
+            if (bSatu.Substring(1, 1) == bLima.Substring(1, 1) && isColok1Ada == false && isColok5Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -648,10 +648,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "15";
                 }
-                rC01 = true;
-                rC05 = true;
+                isColok1Ada = true;
+                isColok5Ada = true;
             }
-            if (bSatu.Substring(1, 1) == bEnam.Substring(1, 1) && rC01 == false && rC06 == false)
+            if (bSatu.Substring(1, 1) == bEnam.Substring(1, 1) && isColok1Ada == false && isColok6Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -678,10 +678,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "16";
                 }
-                rC01 = true;
-                rC06 = true;
+                isColok1Ada = true;
+                isColok6Ada = true;
             }
-            if (bSatu.Substring(1, 1) == bTujuh.Substring(1, 1) && rC01 == false && rC07 == false)
+            if (bSatu.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok1Ada == false && isColok7Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -708,12 +708,12 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "17";
                 }
-                rC01 = true;
-                rC07 = true;
+                isColok1Ada = true;
+                isColok7Ada = true;
             }
             // From here on, pairs are checked in fixed order. The earliest positions claim suit
             // matches first: with cards 2, 3 and 4 sharing a suit, 2 and 3 pair and 4 stays free.
-            if (bDua.Substring(1, 1) == bTiga.Substring(1, 1) && rC02 == false && rC03 == false)
+            if (bDua.Substring(1, 1) == bTiga.Substring(1, 1) && isColok2Ada == false && isColok3Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -740,10 +740,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "23";
                 }
-                rC02 = true;
-                rC03 = true;
+                isColok2Ada = true;
+                isColok3Ada = true;
             }
-            if (bDua.Substring(1, 1) == bEmpat.Substring(1, 1) && rC02 == false && rC04 == false)
+            if (bDua.Substring(1, 1) == bEmpat.Substring(1, 1) && isColok2Ada == false && isColok4Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -770,10 +770,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "24";
                 }
-                rC02 = true;
-                rC04 = true;
+                isColok2Ada = true;
+                isColok4Ada = true;
             }
-            if (bDua.Substring(1, 1) == bLima.Substring(1, 1) && rC02 == false && rC05 == false)
+            if (bDua.Substring(1, 1) == bLima.Substring(1, 1) && isColok2Ada == false && isColok5Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -800,10 +800,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "25";
                 }
-                rC02 = true;
-                rC05 = true;
+                isColok2Ada = true;
+                isColok5Ada = true;
             }
-            if (bDua.Substring(1, 1) == bEnam.Substring(1, 1) && rC02 == false && rC06 == false)
+            if (bDua.Substring(1, 1) == bEnam.Substring(1, 1) && isColok2Ada == false && isColok6Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -830,10 +830,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "26";
                 }
-                rC02 = true;
-                rC06 = true;
+                isColok2Ada = true;
+                isColok6Ada = true;
             }
-            if (bDua.Substring(1, 1) == bTujuh.Substring(1, 1) && rC02 == false && rC07 == false)
+            if (bDua.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok2Ada == false && isColok7Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -860,10 +860,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "27";
                 }
-                rC02 = true;
-                rC07 = true;
+                isColok2Ada = true;
+                isColok7Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bEmpat.Substring(1, 1) && rC03 == false && rC04 == false)
+            if (bTiga.Substring(1, 1) == bEmpat.Substring(1, 1) && isColok3Ada == false && isColok4Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -890,10 +890,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "34";
                 }
-                rC03 = true;
-                rC04 = true;
+                isColok3Ada = true;
+                isColok4Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bLima.Substring(1, 1) && rC03 == false && rC05 == false)
+            if (bTiga.Substring(1, 1) == bLima.Substring(1, 1) && isColok3Ada == false && isColok5Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -920,10 +920,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "35";
                 }
-                rC03 = true;
-                rC05 = true;
+                isColok3Ada = true;
+                isColok5Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bEnam.Substring(1, 1) && rC03 == false && rC06 == false)
+            if (bTiga.Substring(1, 1) == bEnam.Substring(1, 1) && isColok3Ada == false && isColok6Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -950,10 +950,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "36";
                 }
-                rC03 = true;
-                rC06 = true;
+                isColok3Ada = true;
+                isColok6Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bTujuh.Substring(1, 1) && rC03 == false && rC07 == false)
+            if (bTiga.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok3Ada == false && isColok7Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -980,10 +980,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "37";
                 }
-                rC03 = true;
-                rC07 = true;
+                isColok3Ada = true;
+                isColok7Ada = true;
             }
-            if (bEmpat.Substring(1, 1) == bLima.Substring(1, 1) && rC04 == false && rC05 == false)
+            if (bEmpat.Substring(1, 1) == bLima.Substring(1, 1) && isColok4Ada == false && isColok5Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -1010,10 +1010,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "45";
                 }
-                rC04 = true;
-                rC05 = true;
+                isColok4Ada = true;
+                isColok5Ada = true;
             }
-            if (bEmpat.Substring(1, 1) == bEnam.Substring(1, 1) && rC04 == false && rC06 == false)
+            if (bEmpat.Substring(1, 1) == bEnam.Substring(1, 1) && isColok4Ada == false && isColok6Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -1040,10 +1040,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "46";
                 }
-                rC04 = true;
-                rC06 = true;
+                isColok4Ada = true;
+                isColok6Ada = true;
             }
-            if (bEmpat.Substring(1, 1) == bTujuh.Substring(1, 1) && rC04 == false && rC07 == false)
+            if (bEmpat.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok4Ada == false && isColok7Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -1070,10 +1070,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "47";
                 }
-                rC04 = true;
-                rC07 = true;
+                isColok4Ada = true;
+                isColok7Ada = true;
             }
-            if (bLima.Substring(1, 1) == bEnam.Substring(1, 1) && rC05 == false && rC06 == false)
+            if (bLima.Substring(1, 1) == bEnam.Substring(1, 1) && isColok5Ada == false && isColok6Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -1100,10 +1100,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "56";
                 }
-                rC05 = true;
-                rC06 = true;
+                isColok5Ada = true;
+                isColok6Ada = true;
             }
-            if (bLima.Substring(1, 1) == bTujuh.Substring(1, 1) && rC05 == false && rC07 == false)
+            if (bLima.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok5Ada == false && isColok7Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -1130,10 +1130,10 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "57";
                 }
-                rC05 = true;
-                rC07 = true;
+                isColok5Ada = true;
+                isColok7Ada = true;
             }
-            if (bEnam.Substring(1, 1) == bTujuh.Substring(1, 1) && rC06 == false && rC07 == false)
+            if (bEnam.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok6Ada == false && isColok7Ada == false)
             {
                 if (Colok1 == "")
                 {
@@ -1160,8 +1160,8 @@ public partial class MenuPanel : MonoBehaviour
                 {
                     TutupColok3 = "67";
                 }
-                rC06 = true;
-                rC07 = true;
+                isColok6Ada = true;
+                isColok7Ada = true;
             }
             // Invoked by method name, so renaming TimerRefresh breaks this call at runtime without
             // a compile error.

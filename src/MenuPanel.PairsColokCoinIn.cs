@@ -105,7 +105,7 @@ public partial class MenuPanel : MonoBehaviour
             // earlier call stay taken.
             bool isColok1Ada = false;
             bool isColok2Ada = false;
-            bool isBisaColok3Ada = false;
+            bool isColok3Ada = false;
             bool isColok4Ada = false;
             bool isColok5Ada = false;
             bool isColok6Ada = false;
@@ -137,9 +137,7 @@ public partial class MenuPanel : MonoBehaviour
                 isColok1Ada = true;
                 isColok2Ada = true;
             }
-            // isBisaColok3Ada is the used flag for card 3, playing the same role as isColok1Ada
-            // for card 1.
-            if (bSatu.Substring(1, 1) == bTiga.Substring(1, 1) && isColok1Ada == false && isBisaColok3Ada == false) // angka 1 = 3
+            if (bSatu.Substring(1, 1) == bTiga.Substring(1, 1) && isColok1Ada == false && isColok3Ada == false) // angka 1 = 3
             {
                 if (Colok1 == "")
                     Colok1 = bSatu.Substring(1, 1);
@@ -154,7 +152,7 @@ public partial class MenuPanel : MonoBehaviour
                 else if (TutupColok3 == "")
                     TutupColok3 = "13";
                 isColok1Ada = true;
-                isBisaColok3Ada = true;
+                isColok3Ada = true;
             }
             if (bSatu.Substring(1, 1) == bEmpat.Substring(1, 1) && isColok1Ada == false && isColok4Ada == false) // angka 1 = 4
             {
@@ -224,7 +222,7 @@ public partial class MenuPanel : MonoBehaviour
                 isColok1Ada = true;
                 isColok7Ada = true;
             }
-            if (bDua.Substring(1, 1) == bTiga.Substring(1, 1) && isColok2Ada == false && isBisaColok3Ada == false) // angka 2 = 3
+            if (bDua.Substring(1, 1) == bTiga.Substring(1, 1) && isColok2Ada == false && isColok3Ada == false) // angka 2 = 3
             {
                 if (Colok1 == "")
                     Colok1 = bDua.Substring(1, 1);
@@ -239,7 +237,7 @@ public partial class MenuPanel : MonoBehaviour
                 else if (TutupColok3 == "")
                     TutupColok3 = "23";
                 isColok2Ada = true;
-                isBisaColok3Ada = true;
+                isColok3Ada = true;
             }
             if (bDua.Substring(1, 1) == bEmpat.Substring(1, 1) && isColok2Ada == false && isColok4Ada == false) // angka 2 = 4
             {
@@ -309,7 +307,7 @@ public partial class MenuPanel : MonoBehaviour
                 isColok2Ada = true;
                 isColok7Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bEmpat.Substring(1, 1) && isBisaColok3Ada == false && isColok4Ada == false) // angka 3 = 4
+            if (bTiga.Substring(1, 1) == bEmpat.Substring(1, 1) && isColok3Ada == false && isColok4Ada == false) // angka 3 = 4
             {
                 if (Colok1 == "")
                     Colok1 = bTiga.Substring(1, 1);
@@ -323,10 +321,10 @@ public partial class MenuPanel : MonoBehaviour
                     TutupColok2 = "34";
                 else if (TutupColok3 == "")
                     TutupColok3 = "34";
-                isBisaColok3Ada = true;
+                isColok3Ada = true;
                 isColok4Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bLima.Substring(1, 1) && isBisaColok3Ada == false && isColok5Ada == false) // angka 3 = 5
+            if (bTiga.Substring(1, 1) == bLima.Substring(1, 1) && isColok3Ada == false && isColok5Ada == false) // angka 3 = 5
             {
                 if (Colok1 == "")
                     Colok1 = bTiga.Substring(1, 1);
@@ -340,10 +338,10 @@ public partial class MenuPanel : MonoBehaviour
                     TutupColok2 = "35";
                 else if (TutupColok3 == "")
                     TutupColok3 = "35";
-                isBisaColok3Ada = true;
+                isColok3Ada = true;
                 isColok5Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bEnam.Substring(1, 1) && isBisaColok3Ada == false && isColok6Ada == false) // angka 3 = 6
+            if (bTiga.Substring(1, 1) == bEnam.Substring(1, 1) && isColok3Ada == false && isColok6Ada == false) // angka 3 = 6
             {
                 if (Colok1 == "")
                     Colok1 = bTiga.Substring(1, 1);
@@ -357,10 +355,10 @@ public partial class MenuPanel : MonoBehaviour
                     TutupColok2 = "36";
                 else if (TutupColok3 == "")
                     TutupColok3 = "36";
-                isBisaColok3Ada = true;
+                isColok3Ada = true;
                 isColok6Ada = true;
             }
-            if (bTiga.Substring(1, 1) == bTujuh.Substring(1, 1) && isBisaColok3Ada == false && isColok7Ada == false) // angka 3 = 7
+            if (bTiga.Substring(1, 1) == bTujuh.Substring(1, 1) && isColok3Ada == false && isColok7Ada == false) // angka 3 = 7
             {
                 if (Colok1 == "")
                     Colok1 = bTiga.Substring(1, 1);
@@ -374,7 +372,7 @@ public partial class MenuPanel : MonoBehaviour
                     TutupColok2 = "37";
                 else if (TutupColok3 == "")
                     TutupColok3 = "37";
-                isBisaColok3Ada = true;
+                isColok3Ada = true;
                 isColok7Ada = true;
             }
             if (bEmpat.Substring(1, 1) == bLima.Substring(1, 1) && isColok4Ada == false && isColok5Ada == false) // angka 4 = 5
