@@ -544,76 +544,76 @@ public partial class MenuPanel : MonoBehaviour
     // eData is space-separated; the two-digit dim code is the third field when there are 5 fields
     // and the fourth when there are 6.
     ptgKartu = eData.Split(' ');
-    string a = "";
+    string tutup = "";
     if (ptgKartu.Length == 5)
     {
-      a = ptgKartu[2];
+      tutup = ptgKartu[2];
     }
     else if (ptgKartu.Length == 6)
     {
-      a = ptgKartu[3];
+      tutup = ptgKartu[3];
     }
 
-    // With any other field count, a stays "" and Substring(0, 1) throws, because there is no try
+    // With any other field count, tutup stays "" and Substring(0, 1) throws, because there is no try
     // here.
-    if (a.Substring(0, 1) == "1")
+    if (tutup.Substring(0, 1) == "1")
     {
-      // The first digit and the rest of a each dim one card slot; for "25", slots 2 and 5 of the
+      // The first digit and the rest of tutup each dim one card slot; for "25", slots 2 and 5 of the
       // row go dark.
       Kartu[(posisiBerapa * 7) + 1].color = warnaGelap;
     }
-    else if (a.Substring(0, 1) == "2")
+    else if (tutup.Substring(0, 1) == "2")
     {
       Kartu[(posisiBerapa * 7) + 2].color = warnaGelap;
     }
-    else if (a.Substring(0, 1) == "3")
+    else if (tutup.Substring(0, 1) == "3")
     {
       Kartu[(posisiBerapa * 7) + 3].color = warnaGelap;
     }
-    else if (a.Substring(0, 1) == "4")
+    else if (tutup.Substring(0, 1) == "4")
     {
       Kartu[(posisiBerapa * 7) + 4].color = warnaGelap;
     }
-    else if (a.Substring(0, 1) == "5")
+    else if (tutup.Substring(0, 1) == "5")
     {
       Kartu[(posisiBerapa * 7) + 5].color = warnaGelap;
     }
-    else if (a.Substring(0, 1) == "6")
+    else if (tutup.Substring(0, 1) == "6")
     {
       Kartu[(posisiBerapa * 7) + 6].color = warnaGelap;
     }
-    else if (a.Substring(0, 1) == "7")
+    else if (tutup.Substring(0, 1) == "7")
     {
       Kartu[(posisiBerapa * 7) + 7].color = warnaGelap;
     }
 
     // Substring(1) takes everything after the first character, so only a two-character code
     // matches here.
-    if (a.Substring(1) == "1")
+    if (tutup.Substring(1) == "1")
     {
       Kartu[(posisiBerapa * 7) + 1].color = warnaGelap;
     }
-    else if (a.Substring(1) == "2")
+    else if (tutup.Substring(1) == "2")
     {
       Kartu[(posisiBerapa * 7) + 2].color = warnaGelap;
     }
-    else if (a.Substring(1) == "3")
+    else if (tutup.Substring(1) == "3")
     {
       Kartu[(posisiBerapa * 7) + 3].color = warnaGelap;
     }
-    else if (a.Substring(1) == "4")
+    else if (tutup.Substring(1) == "4")
     {
       Kartu[(posisiBerapa * 7) + 4].color = warnaGelap;
     }
-    else if (a.Substring(1) == "5")
+    else if (tutup.Substring(1) == "5")
     {
       Kartu[(posisiBerapa * 7) + 5].color = warnaGelap;
     }
-    else if (a.Substring(1) == "6")
+    else if (tutup.Substring(1) == "6")
     {
       Kartu[(posisiBerapa * 7) + 6].color = warnaGelap;
     }
-    else if (a.Substring(1) == "7")
+    else if (tutup.Substring(1) == "7")
     {
       Kartu[(posisiBerapa * 7) + 7].color = warnaGelap;
     }

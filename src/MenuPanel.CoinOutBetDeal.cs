@@ -277,8 +277,8 @@ public partial class MenuPanel : MonoBehaviour
 
                     Tambah1();
                     int bonus = int.Parse(lbABonus);
-                    int karu = int.Parse(BetSatu.text.Replace(" ", ""));
-                    lbABonus = Convert.ToString(bonus + karu);
+                    int BetSatuya = int.Parse(BetSatu.text.Replace(" ", ""));
+                    lbABonus = Convert.ToString(bonus + BetSatuya);
                     Bonus();
                     if (lbGantiColok == "YA")
                     {
@@ -375,12 +375,12 @@ public partial class MenuPanel : MonoBehaviour
             {
                 if (BetEmpat.text == "0")
                 {
-                    int BetDuaya = int.Parse(BetTiga.text.Replace(" ", ""));
+                    int BetTigaya = int.Parse(BetTiga.text.Replace(" ", ""));
                     int totalbet = int.Parse(bPlay);
                     int totalfullhouse = int.Parse(NilaiBonusFullHouse.text);
                     BetEmpat.gameObject.SetActive(true);
 
-                    if (BetDuaya == totalbet)
+                    if (BetTigaya == totalbet)
                     {
                         if (kredit < totalbet)
                         {
@@ -397,9 +397,9 @@ public partial class MenuPanel : MonoBehaviour
                     }
                     else
                     {
-                        AngkaCredit.text = Convert.ToString(kredit - BetDuaya);
-                        UbahAngka(BetEmpat, BetDuaya.ToString());
-                        NilaiBonusFullHouse.text = Convert.ToString((BetDuaya * 10) + totalfullhouse);
+                        AngkaCredit.text = Convert.ToString(kredit - BetTigaya);
+                        UbahAngka(BetEmpat, BetTigaya.ToString());
+                        NilaiBonusFullHouse.text = Convert.ToString((BetTigaya * 10) + totalfullhouse);
                     }
                     Tambah1();
                     int bonus = int.Parse(lbABonus);

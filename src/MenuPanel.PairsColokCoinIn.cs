@@ -729,9 +729,9 @@ public partial class MenuPanel : MonoBehaviour
     /// </summary>
     public void UbahColok()
     {
-        int a= int.Parse(bKlik);
-        int b = int.Parse(bMouse);
-        if (a == 0 && b == 0)
+        int klik = int.Parse(bKlik);
+        int mouse = int.Parse(bMouse);
+        if (klik == 0 && mouse == 0)
         {
             // Cycles A, 2 ... 10, J, Q, K and back to A. Text outside this set stays as it is but
             // is still sent to the server and rescanned.

@@ -276,8 +276,7 @@ public partial class MenuPanel : MonoBehaviour
 
         startPosition = m_textRectTransform.position;
         // Scrolling starts at -326, the negative of the reset point used in Update.
-        scrollPosition = 326f;
-        scrollPosition = scrollPosition * -1;
+        scrollPosition = -326f;
         CheckPing("https://ping.example/");
         UpdateAnnouncement();
     }
@@ -321,10 +320,10 @@ public partial class MenuPanel : MonoBehaviour
     IEnumerator getAnnouncement()
     {
         okToScroll = false;
-        WWWForm b = new WWWForm();
-        b.AddField("NoPeng", tempPengumuman.ToString());
-        b.AddField("NoWin", tempWinner.ToString());
-        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Pengumuman, b);
+        WWWForm form = new WWWForm();
+        form.AddField("NoPeng", tempPengumuman.ToString());
+        form.AddField("NoWin", tempWinner.ToString());
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Pengumuman, form);
         yield return www.SendWebRequest();
         if (www.result != UnityWebRequest.Result.Success)
         {
@@ -483,9 +482,9 @@ public partial class MenuPanel : MonoBehaviour
 
     public IEnumerator AwalMain()
     {
-        WWWForm b = new WWWForm();
-        b.AddField("user", AESEncrypt.Encrypt(Username.text));
-        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.AwalMain, b);
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.AwalMain, form);
         yield return www.SendWebRequest();
         if (www.result != UnityWebRequest.Result.Success)
         {
