@@ -407,18 +407,18 @@ public class BankScript : MonoBehaviour
 
     void CekNilaiWithdraw()
     {
-        int nilaitransfer = int.Parse(PenarikanSaldoDeposit.text.Replace(" ", ""));
+        int nilaiwithdraw = int.Parse(PenarikanSaldoDeposit.text.Replace(" ", ""));
         int DepositUser = int.Parse(SaldoPenarikanDeposit.text.Replace(" ", ""));
 
-        if (nilaitransfer > DepositUser)
+        if (nilaiwithdraw > DepositUser)
         {
             PeringatanPlay.instance.PopupText("WITHDRAW GAGAL!\nNILAI MELEBIHI DEPOSIT BALANCE");
         }
-        else if (nilaitransfer <= 0)
+        else if (nilaiwithdraw <= 0)
         {
             PeringatanPlay.instance.PopupText("WITHDRAW HARUS KELIPATAN 1,000c");
         }
-        else if (nilaitransfer % 1000 != 0)
+        else if (nilaiwithdraw % 1000 != 0)
         {
             PeringatanPlay.instance.PopupText("WITHDRAW HARUS KELIPATAN 1,000c");
         }

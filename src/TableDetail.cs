@@ -52,7 +52,6 @@ public class TableDetail : MonoBehaviour
         form.AddField("meja", AESEncrypt.Encrypt(meja.text));
         UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukMeja, form);
         yield return www.SendWebRequest();
-        DataMeja = new GetDataMeja();
         DataMeja = JsonUtility.FromJson<GetDataMeja>(www.downloadHandler.text);
 
         if (AESEncrypt.Decrypt(DataMeja.Meja[0].user) != "")
