@@ -8,7 +8,7 @@ public class DataStatic : MonoBehaviour
     /// URLs already built.
     /// </summary>
     public static string ServerAddress = "https://game.example/";
-    public static string AplicationVersion = "3.1.1.1.1.6";
+    public static string ApplicationVersion = "3.1.1.1.1.6";
     public static string CekVersion = ServerAddress + "versi2.php";
     public static string CekFreePort = ServerAddress + "cekfreeport.php";
     public static string CekWebsite = ServerAddress + "cekwebsite.php";

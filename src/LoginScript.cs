@@ -197,7 +197,7 @@ public class LoginScript : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         ScreenLandscapeLogin();
-        Invoke("StarFormLogin", .45f);
+        Invoke("StartFormLogin", .45f);
     }
 
     private void FormLogin()
@@ -219,7 +219,7 @@ public class LoginScript : MonoBehaviour
     /// Hours 04 through 09 local device time count as closed; outside them the server version check
     /// runs.
     /// </summary>
-    private void StarFormLogin()
+    private void StartFormLogin()
     {
         // "HH" gives a two-digit 24-hour value, so 4 a.m. is "04", matching the strings below.
         string jam = DateTime.Now.ToString("HH");
@@ -247,7 +247,7 @@ public class LoginScript : MonoBehaviour
     {
         loading.SetActive(true);
         WWWForm form = new WWWForm();
-        form.AddField("versi", AESEncrypt.Encrypt(DataStatic.AplicationVersion));
+        form.AddField("versi", AESEncrypt.Encrypt(DataStatic.ApplicationVersion));
         form.AddField("ip", AESEncrypt.Encrypt(IPManager.GetIpv4()));
         using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekVersion, form);
         yield return www.SendWebRequest();
