@@ -16,14 +16,14 @@ public partial class MenuPanel : MonoBehaviour
         gantian7 = int.Parse(lbTimer);
         lbTimer = System.Convert.ToString(gantian7 + 1);
         // lbJPnya counts finished sweeps. It is read before the step-0 increment, so a jackpot can
-        // only stop the sweep at steps 5 to 8 once s is 2, which is from the third sweep on.
-        int s = int.Parse(lbJPnya);
-        // At step 0 the pass count goes up by one. The s read above still holds the old value for
-        // this call.
+        // only stop the sweep at steps 5 to 8 once sapuan is 2, which is from the third sweep on.
+        int sapuan = int.Parse(lbJPnya);
+        // At step 0 the pass count goes up by one. The sapuan read above still holds the old value
+        // for this call.
         if (gantian7 == 0)
 		{
             Background2Pairs.SetActive(true);
-            lbJPnya = System.Convert.ToString(s + 1);
+            lbJPnya = System.Convert.ToString(sapuan + 1);
             DataGlobal.instance.SoundJpTing();
         }
         else if (gantian7 == 1)
@@ -56,7 +56,7 @@ public partial class MenuPanel : MonoBehaviour
             Background4ofAKing.SetActive(true);
             // The sweep stops only on the background that matches lbKodeJP and only once two
             // passes are done. Any other code or pass only plays the tick and keeps sweeping.
-            if (s == 2)
+            if (sapuan == 2)
             {
                 if (lbKodeJP == "J4K")
                 {
@@ -100,7 +100,7 @@ public partial class MenuPanel : MonoBehaviour
 		{
             Background4ofAKing.SetActive(false);
             BackgroundSTRFlush.SetActive(true);
-            if (s == 2)
+            if (sapuan == 2)
             {
                 if (lbKodeJP == "JSTRF")
                 {
@@ -137,7 +137,7 @@ public partial class MenuPanel : MonoBehaviour
 		{
             BackgroundSTRFlush.SetActive(false);
             Background5ofAKing.SetActive(true);
-            if (s == 2)
+            if (sapuan == 2)
             {
                 if (lbKodeJP == "J5K")
                 {
@@ -165,7 +165,7 @@ public partial class MenuPanel : MonoBehaviour
 		{
             Background5ofAKing.SetActive(false);
             BackgroundRoyalFlush.SetActive(true);
-            if (s == 2)
+            if (sapuan == 2)
             {
                 if (lbKodeJP == "JRF")
                 {
