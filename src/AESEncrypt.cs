@@ -41,10 +41,7 @@ public class AESEncrypt
             }
         }
 
-        byte[] encryptedBase64 = new byte[encrypted.Length];
-        Array.Copy(encrypted, encryptedBase64, encrypted.Length);
-        
-        return Convert.ToBase64String(encryptedBase64, 0, encryptedBase64.Length);
+        return Convert.ToBase64String(encrypted);
     }
 
     static string DecryptString(string cipherText, byte[] key, byte[] iv)

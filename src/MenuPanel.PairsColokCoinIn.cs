@@ -870,7 +870,7 @@ public partial class MenuPanel : MonoBehaviour
                         // untouched on this tick.
                         if (deposit < hasil)
                         {        
-                            if ((Room.text == "50c" | Room.text == "20c" || Room.text == "10c") && !(Deposit.text == "0"))
+                            if ((Room.text == "50c" || Room.text == "20c" || Room.text == "10c") && !(Deposit.text == "0"))
                             {
                               MusicManager.instance.SoundCoinIsi();
                                 // For example, credit 300 and deposit 250 give credit 550 and
