@@ -288,13 +288,13 @@ public class LoginScript : MonoBehaviour
     /// Fills in the remembered username, stores the Port, and starts the repeating session and chat
     /// polls.
     /// </summary>
-    public void PlayGame(string text)
+    public void PlayGame(string port)
     {
-        string username1 = Application.persistentDataPath + "/idk1.txt";
-        if (File.Exists(username1)) 
+        string fileUsername = Application.persistentDataPath + "/idk1.txt";
+        if (File.Exists(fileUsername)) 
         {
             string lines = "";
-            StreamReader r = new StreamReader(username1);
+            StreamReader r = new StreamReader(fileUsername);
             // Only the last line of the file is kept, so the newest saved username wins if several
             // exist.
             while (!r.EndOfStream)
@@ -306,7 +306,7 @@ public class LoginScript : MonoBehaviour
 
         }
 
-        Port = text;
+        Port = port;
 
         // Each call adds another repeating poll; calling PlayGame twice runs two CekPort loops.
         InvokeRepeating("CekPort", 1f, refreshRate);
@@ -319,9 +319,9 @@ public class LoginScript : MonoBehaviour
     /// <summary>
     /// Quits 0.45 s after handing the address to the system so the browser has time to open.
     /// </summary>
-    public void OpenURL(string text)
+    public void OpenURL(string url)
     {
-        Application.OpenURL(text);
+        Application.OpenURL(url);
 
         Invoke("Exit", .45f);
     }
@@ -495,13 +495,13 @@ public class LoginScript : MonoBehaviour
         {
             // Deletes and rewrites the file so it holds only the latest username, encrypted, for
             // PlayGame to restore next launch.
-            string username1 = Application.persistentDataPath + "/idk1.txt";
-            File.Delete(username1);
+            string fileUsername = Application.persistentDataPath + "/idk1.txt";
+            File.Delete(fileUsername);
 
-            if (!File.Exists(username1))
+            if (!File.Exists(fileUsername))
             {
                 // Append mode is harmless here because the file was just deleted.
-                StreamWriter writer = new StreamWriter(username1, true);
+                StreamWriter writer = new StreamWriter(fileUsername, true);
                 writer.WriteLine(AESEncrypt.Encrypt(username.text));
                 writer.Close();
             }
